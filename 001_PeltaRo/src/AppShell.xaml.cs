@@ -16,6 +16,7 @@ namespace PeltaRo
             Routing.RegisterRoute("M_HistorialMarcas", typeof(M_HistorialMarcas));
 
             Routing.RegisterRoute("M_Iniciar", typeof(M_Iniciar));
+            Routing.RegisterRoute("M_ListaMarcas", typeof(M_ListaMarcas));
 
             Routing.RegisterRoute("TA_Servicios", typeof(TA_Servicios));
             Routing.RegisterRoute("TA_ServicioDisponible", typeof(TA_ServicioDisponible));

@@ -18,6 +18,10 @@ namespace PeltaRo.CapaDatos
         public Cls_Conexion()
         {
             str_Cadena = "Data Source=db-server.example;Initial Catalog=db_app;Persist Security Info=True;User ID=db_app_user;Password=<password>";
+            // The setting PELTARO_SQLSERVER, when present, names the server instead.
+            string strServidor = Environment.GetEnvironmentVariable("PELTARO_SQLSERVER");
+            if (!string.IsNullOrEmpty(strServidor))
+                str_Cadena = new System.Data.SqlClient.SqlConnectionStringBuilder(str_Cadena) { DataSource = strServidor }.ConnectionString;
         }
     }
 }

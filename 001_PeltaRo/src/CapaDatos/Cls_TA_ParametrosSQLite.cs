@@ -69,6 +69,23 @@ namespace PeltaRo.CapaDatos
             }
         }
         /// <summary>
+        /// Guarda la sesión: inserta la fila cuando la tabla no tiene ninguna, y si no la
+        /// actualiza con ActualizarParametroInicial.
+        /// </summary>
+        public bool GuardarParametroInicial(Obj_TA_ParametrosSQLite obj_TA)
+        {
+            try
+            {
+                if (Table<Obj_TA_ParametrosSQLite>().Count() == 0)
+                    return Insert(obj_TA) == 1;
+                return ActualizarParametroInicial(obj_TA);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+        /// <summary>
         /// Actualización del Servicio Actual
         /// </summary>
         /// <param name="obj_TA"></param>

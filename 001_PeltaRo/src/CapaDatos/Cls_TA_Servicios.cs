@@ -535,5 +535,78 @@ namespace PeltaRo.CapaDatos
                 return new Obj_TA_VehiculosDisponibles();
             }
         }
+        /// <summary>
+        /// Records a scheduled request through usp_TA_ServiciosIns and each of its turns through
+        /// usp_TA_ServiciosDetalleIns, and writes the new key into obj_Ser. Unlike the other
+        /// methods, a failure is not swallowed: the caller shows it.
+        /// </summary>
+        public void TA_ServiciosIns(ref Obj_TA_Servicios obj_Ser)
+        {
+            using (SqlConnection conn = new SqlConnection(clsDB.str_Cadena))
+            {
+                conn.Open();
+                using (SqlCommand cmd = new SqlCommand("usp_TA_ServiciosIns", conn))
+                {
+                    cmd.CommandType = CommandType.StoredProcedure;
+                    cmd.Parameters.Add("@iTipoServicio", SqlDbType.Int).Value = obj_Ser.iTipoServicio;
+                    cmd.Parameters.Add("@iFk_Pasajero", SqlDbType.Int).Value = obj_Ser.iFk_Pasajero;
+                    cmd.Parameters.Add("@vc_DireccionInicio", SqlDbType.VarChar).Value = obj_Ser.vc_DireccionInicio;
+                    cmd.Parameters.Add("@vc_DireccionFinal", SqlDbType.VarChar).Value = obj_Ser.vc_DireccionFinal;
+                    cmd.Parameters.Add("@d_LatitudInicio", SqlDbType.Decimal).Value = obj_Ser.d_LatitudInicio;
+                    cmd.Parameters.Add("@d_LogitudInicio", SqlDbType.Decimal).Value = obj_Ser.d_LogitudInicio;
+                    cmd.Parameters.Add("@d_LatitudFinal", SqlDbType.Decimal).Value = obj_Ser.d_LatitudFinal;
+                    cmd.Parameters.Add("@d_LongitudFinal", SqlDbType.Decimal).Value = obj_Ser.d_LongitudFinal;
+                    cmd.Parameters.Add("@dt_FechaInicio", SqlDbType.DateTime).Value = obj_Ser.dt_FechaInicio;
+                    cmd.Parameters.Add("@dt_FechaFin", SqlDbType.DateTime).Value = obj_Ser.dt_FechaFin;
+                    cmd.Parameters.Add("@dt_HoraInicio", SqlDbType.DateTime).Value = obj_Ser.dt_HoraInicio;
+                    cmd.Parameters.Add("@b_SolicitudPuntualidad", SqlDbType.Bit).Value = obj_Ser.bSolicitudPuntualidad;
+                    obj_Ser.iPk_Servicio = Convert.ToInt32(cmd.ExecuteScalar());
+                }
+                foreach (Obj_TA_ServiciosDetalle detalle in obj_Ser.TA_ServiciosDetalle)
+                {
+                    using (SqlCommand cmd = new SqlCommand("usp_TA_ServiciosDetalleIns", conn))
+                    {
+                        cmd.CommandType = CommandType.StoredProcedure;
+                        cmd.Parameters.Add("@iFk_Servicio", SqlDbType.Int).Value = obj_Ser.iPk_Servicio;
+                        cmd.Parameters.Add("@iFk_Chofer", SqlDbType.Int).Value = detalle.iFk_Chofer;
+                        cmd.Parameters.Add("@iFk_Vehiculo", SqlDbType.Int).Value = detalle.iFk_Vehiculo;
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Reads one trip with its turns. A trip that is not found, or a failed query, gives a
+        /// blank object with no turns.
+        /// </summary>
+        public Obj_TA_Servicios TA_ServiciosSelID(int iPk_Servicio)
+        {
+            try
+            {
+                using (SqlConnection conn = new SqlConnection(clsDB.str_Cadena))
+                {
+                    conn.Open();
+                    SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iPk_Servicio = @iPk_Servicio", conn);
+                    cmd.Parameters.Add("@iPk_Servicio", SqlDbType.Int).Value = iPk_Servicio;
+                    DataTable dt = new DataTable();
+                    dt.Load(cmd.ExecuteReader());
+                    if (dt.Rows.Count == 0)
+                        return new Obj_TA_Servicios();
+                    Obj_TA_Servicios obj_Ser = new Obj_TA_Servicios(dt.Rows[0]);
+
+                    cmd = new SqlCommand("Select * from TA_ServiciosDetalle where iFk_Servicio = @iFk_Servicio order by vc_Turno", conn);
+                    cmd.Parameters.Add("@iFk_Servicio", SqlDbType.Int).Value = iPk_Servicio;
+                    dt = new DataTable();
+                    dt.Load(cmd.ExecuteReader());
+                    foreach (DataRow dr in dt.Rows)
+                        obj_Ser.TA_ServiciosDetalle.Add(new Obj_TA_ServiciosDetalle(dr));
+                    return obj_Ser;
+                }
+            }
+            catch (Exception)
+            {
+                return new Obj_TA_Servicios();
+            }
+        }
     }
 }

@@ -36,6 +36,12 @@ namespace PeltaRo.CapaEntidad
 		public string vc_Apellidos { get; set; }
 		public string vc_EstadoServicios { get; set; }
 		public string vc_Boleta { get; set; }
+		public int iTipoServicio { get; set; }
+		public bool bSolicitudPuntualidad { get; set; }
+		public DateTime dt_FechaInicio { get; set; }
+		public DateTime dt_FechaFin { get; set; }
+		public DateTime dt_HoraInicio { get; set; }
+		public Obj_TA_ServiciosDetalleLista TA_ServiciosDetalle { get; set; } = new Obj_TA_ServiciosDetalleLista();
 
 		public Obj_TA_Servicios(DataRow dr)
         {

@@ -73,17 +73,17 @@ namespace PeltaRo.Cliente
                     // Street and number are joined with a space. When no placemark is found, the
                     // address is an empty string.
                     ojbTA_Servicios.vc_DireccionInicio = placemark != null ? placemark.Thoroughfare + " " + placemark.SubThoroughfare : "";
-                    ojbTA_Servicios.d_DireccionLatitudInicio = Convert.ToDecimal(PosicionActual.Latitude);
-                    ojbTA_Servicios.d_DireccionLongitudInicio = Convert.ToDecimal(PosicionActual.Longitude);
+                    ojbTA_Servicios.d_LatitudInicio = Convert.ToDecimal(PosicionActual.Latitude);
+                    ojbTA_Servicios.d_LogitudInicio = Convert.ToDecimal(PosicionActual.Longitude);
                     // The destination is set to the pickup point.
                     ojbTA_Servicios.vc_DireccionFinal = ojbTA_Servicios.vc_DireccionInicio;
-                    ojbTA_Servicios.d_DireccionLatitudFin = Convert.ToDecimal(PosicionActual.Latitude);
-                    ojbTA_Servicios.d_DireccionLongitudFin = Convert.ToDecimal(PosicionActual.Longitude);
+                    ojbTA_Servicios.d_LatitudFinal = Convert.ToDecimal(PosicionActual.Latitude);
+                    ojbTA_Servicios.d_LongitudFinal = Convert.ToDecimal(PosicionActual.Longitude);
 
                     // The insert fills iPk_Servicio through ref. Reading the record back loads the
                     // detail rows that the list displays.
                     ojbCls_TA_Servicios.TA_ServiciosIns(ref ojbTA_Servicios);
-                    ojbTA_Servicios = ojbCls_TA_Servicios.TA_ServiciosSel(Convert.ToInt32(ojbTA_Servicios.iPk_Servicio));
+                    ojbTA_Servicios = ojbCls_TA_Servicios.TA_ServiciosSelID(Convert.ToInt32(ojbTA_Servicios.iPk_Servicio));
 
                     lst_SolicitudPuntualidad.ItemsSource = ojbTA_Servicios.TA_ServiciosDetalle;
                 }

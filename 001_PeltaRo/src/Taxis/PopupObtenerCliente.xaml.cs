@@ -57,7 +57,7 @@ namespace PeltaRo.Taxis
                 Cls_Catalogos cls_Catalogos = new Cls_Catalogos();
                 // Only the entered code drives the lookup. strNombre is kept for callers but plays
                 // no part in the search.
-                Obj_TA_ = cls_Catalogos.TA_PasajerosSelUPI(strUPIEmpleado);
+                Obj_TA_ = cls_Catalogos.TA_PasajerosSelDORVETRA(strUPIEmpleado);
 
                 // A key of zero or less is reported as no match.
                 if (Obj_TA_.iPK_Pasajeros > 0)
