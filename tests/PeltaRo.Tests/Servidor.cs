@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using PeltaRo.SqlServer;
+
+namespace PeltaRo.Tests
+{
+    /// <summary>
+    /// The SQL Server stand-in on a free loopback port, over a new database with the schema of
+    /// 001_PeltaRo/db and the tests' data; Cls_Conexion reaches it through PELTARO_SQLSERVER.
+    /// </summary>
+    public sealed class Servidor : IDisposable
+    {
+        readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+        readonly Database database;
+        readonly TdsServer server;
+
+        public Servidor()
+        {
+            string root = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "001_PeltaRo", "db")))
+                root = Path.GetDirectoryName(root);
+            database = new Database(file, Path.Combine(root, "001_PeltaRo", "db"));
+            database.Load(Path.Combine(AppContext.BaseDirectory, "datos-prueba.sql"));
+            server = new TdsServer(database, 0);
+            Usar();
+        }
+
+        public void Usar() => Environment.SetEnvironmentVariable("PELTARO_SQLSERVER", "127.0.0.1," + server.Port);
+
+        public void Dispose()
+        {
+            server.Dispose();
+            database.Dispose();
+            File.Delete(file);
+        }
+    }
+}
