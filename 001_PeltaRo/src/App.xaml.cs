@@ -41,6 +41,9 @@ namespace PeltaRo
             MainPage = new AppShell();
 
             BD = new Cls_TA_ParametrosSQLite(dbPath);
+            // The stored session is loaded before the first page is built, so a signed-in user
+            // starts on the main page.
+            ObtenerParametros();
 
             notificationManager = DependencyService.Get<INotificationManager>();
             notificationManager.NotificationReceived += (sender, eventArgs) =>

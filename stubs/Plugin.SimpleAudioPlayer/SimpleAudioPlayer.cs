@@ -1,10 +1,11 @@
 // Stand-in for Plugin.SimpleAudioPlayer: the phone's speaker. This host has none; a loaded clip
-// is kept and Play marks it as playing.
+// is kept, and playing it ends at once with PlaybackEnded, which the console host shows.
+using System;
 using System.IO;
 
 namespace Plugin.SimpleAudioPlayer {
     public interface ISimpleAudioPlayer {
-        bool IsPlaying { get; }
+        event EventHandler PlaybackEnded;
         bool Load(Stream audioStream);
         void Play();
     }
@@ -16,10 +17,9 @@ namespace Plugin.SimpleAudioPlayer {
     class SimpleAudioPlayer : ISimpleAudioPlayer {
         byte[] clip;
 
-        public bool IsPlaying { get; private set; }
+        public event EventHandler PlaybackEnded;
 
         public bool Load(Stream audioStream) {
-            IsPlaying = false;
             clip = null;
             if(audioStream == null)
                 return false;
@@ -30,7 +30,9 @@ namespace Plugin.SimpleAudioPlayer {
             return true;
         }
         public void Play() {
-            IsPlaying = clip != null && clip.Length > 0;
+            if(clip == null || clip.Length == 0)
+                return;
+            PlaybackEnded?.Invoke(this, EventArgs.Empty);
         }
     }
 }
