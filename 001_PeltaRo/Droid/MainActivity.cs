@@ -14,8 +14,8 @@ namespace PeltaRo.Droid
 
             global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
 
-            // The local settings database lives in the app's personal folder.
-            string dbPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PeltaRo.db3");
+            // The local settings database lives in the app's own data folder.
+            string dbPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "PeltaRo.db3");
             LoadApplication(new App(dbPath));
         }
     }

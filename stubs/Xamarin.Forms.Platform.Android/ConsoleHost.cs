@@ -70,7 +70,13 @@ namespace Xamarin.Forms.Platform.Android {
             Plugin.SimpleAudioPlayer.CrossSimpleAudioPlayer.Current.PlaybackEnded -= OnPlaybackEnded;
         }
 
-        internal void Load(Application application) => this.application = application;
+        /// <summary>
+        /// As a renderer does when the application is loaded, the page in front is built at once.
+        /// </summary>
+        internal void Load(Application application) {
+            this.application = application;
+            _ = CurrentPage;
+        }
 
         internal void Note(string text) {
             lock(notes)
@@ -157,7 +163,7 @@ namespace Xamarin.Forms.Platform.Android {
         }
 
         void Tap(string target) {
-            var element = FindOrNull(target) ?? Elements().Select(e => e.Element).FirstOrDefault(e => Text(e) == target);
+            var element = FindOrNull(target) ?? Elements().Select(e => e.Element).FirstOrDefault(e => string.Equals(Text(e), target, StringComparison.OrdinalIgnoreCase));
             switch(element) {
                 case Button button: ((IButtonController)button).SendClicked(); return;
                 case Switch toggle: toggle.IsToggled = !toggle.IsToggled; return;
@@ -255,7 +261,10 @@ namespace Xamarin.Forms.Platform.Android {
         }
 
         Element Find(string name) => FindOrNull(name) ?? throw new InvalidOperationException("no element named " + name);
-        Element FindOrNull(string name) => Elements().FirstOrDefault(e => e.Name == name).Element;
+        /// <summary>
+        /// An element by its x:Name, else an entry by its placeholder.
+        /// </summary>
+        Element FindOrNull(string name) => Elements().FirstOrDefault(e => e.Name == name).Element ?? Elements().Select(e => e.Element).OfType<Entry>().FirstOrDefault(e => e.Placeholder == name);
 
         /// <summary>
         /// The visible elements of the page in front in their order, with their x:Name.

@@ -1,0 +1,225 @@
+using System;
+using System.Linq;
+using PeltaRo.CapaDatos;
+using PeltaRo.CapaEntidad;
+using Xamarin.Essentials;
+using Xunit;
+
+namespace PeltaRo.Tests
+{
+    /// <summary>
+    /// Each job of the app driven through its screens as a user does, on the Android stand-in.
+    /// </summary>
+    [Collection("App")]
+    public class PantallasTests : IClassFixture<Servidor>, IDisposable
+    {
+        readonly Telefono telefono;
+
+        public PantallasTests(Servidor servidor)
+        {
+            telefono = new Telefono(servidor);
+        }
+
+        public void Dispose() => telefono.Dispose();
+
+        /// <summary>
+        /// A trip assigned to the driver of the vehicle that reports at the trip's start.
+        /// </summary>
+        static int ViajeAsignado(int iFk_Vehiculo, int iFk_Chofer, decimal latitud, decimal longitud)
+        {
+            var servicios = new Cls_TA_Servicios();
+            servicios.TA_VehiculosDisponibles(new Obj_TA_VehiculosDisponibles { iFk_Vehiculo = iFk_Vehiculo, iFk_ChoferActual = iFk_Chofer, d_Latitud = latitud, d_Longitud = longitud, iFk_Estado = 1 });
+            return servicios.TA_ServiciosInsCliente(new Obj_TA_Servicios
+            {
+                vc_DireccionInicio = "Inicio " + iFk_Chofer, vc_DireccionFinal = "Final", d_LatitudInicio = latitud, d_LogitudInicio = longitud, d_LatitudFinal = latitud,
+                d_LongitudFinal = longitud, dt_FechaHoraInicio = DateTime.Now, iFk_Pasajero = 30, i_Pasajeros = 1, vc_Solicitante = "Rosa Campos", i_CelularSolicitante = 80001111,
+                vc_Observaciones = "", vc_Boleta = ""
+            });
+        }
+
+        [Fact]
+        public void SignInKeepsTheSessionUntilLogout()
+        {
+            Assert.Contains("==== Ingreso", telefono.Pantalla);
+            Assert.Contains("!! Ingreso: Correo o contraseña incorrectos", telefono.Ingresar("pedro@prueba.test", "mala"));
+            telefono.Hacer("ok");
+            Assert.Contains("==== Ingreso", telefono.Pantalla);
+
+            string principal = telefono.Ingresar("pedro@prueba.test", "clave1");
+            Assert.Contains("==== Principal", principal);
+            Assert.Contains("[Habilitar]", principal);
+
+            telefono.Reiniciar();
+            Assert.Contains("==== Principal", telefono.Pantalla);
+            Assert.Contains("==== Ingreso", telefono.Hacer("tap Logout"));
+            telefono.Reiniciar();
+            Assert.Contains("==== Ingreso", telefono.Pantalla);
+        }
+
+        [Fact]
+        public void PassengerSeesNoDriverButtons()
+        {
+            string principal = telefono.Ingresar("rosa@prueba.test", "clave2");
+            Assert.Contains("==== Principal", principal);
+            Assert.Contains("[Verificar]", principal);
+            Assert.DoesNotContain("[Habilitar]", principal);
+            Assert.DoesNotContain("TAXI ACTUAL", principal);
+        }
+
+        [Fact]
+        public void MainPageChecksTheServerAndChangesTheTaxiState()
+        {
+            telefono.Ingresar("pedro@prueba.test", "clave1");
+            Assert.Contains("!! Conexión al Servidor: Conectado al Sistema", telefono.Hacer("tap Verificar"));
+            Assert.Contains("TAXI ACTUAL #PRB-020 ACTIVO", telefono.Hacer("ok", "tap Habilitar"));
+            Assert.Contains("TAXI ACTUAL INACTIVO", telefono.Hacer("ok", "tap Inactivar"));
+        }
+
+        [Fact]
+        public void UnvalidatedAppOrChangedVersionGoesBackToSignIn()
+        {
+            telefono.Hacer("gps 9.9 -84.1");
+            Assert.Contains("APP No esta Habilitada", telefono.Ingresar("noval@prueba.test", "clave4"));
+            Assert.Contains("==== Ingreso", telefono.Hacer("ok"));
+
+            VersionTracking.CurrentVersion = "2.1";
+            Assert.Contains("APP No esta Habilitada", telefono.Ingresar("pedro@prueba.test", "clave1"));
+            Assert.Contains("==== Ingreso", telefono.Hacer("ok"));
+            Assert.Equal("2.1", new Cls_Catalogos().Sys_UsuariosSel(10).vc_DatosMovil);
+        }
+
+        [Fact]
+        public void PositionReportStoresTheVehicleAndAnnouncesTheAssignedTrip()
+        {
+            int viaje = ViajeAsignado(20, 10, 6.5m, -80.5m);
+            telefono.Ingresar("pedro@prueba.test", "clave1");
+            string pantalla = telefono.Hacer("tap Habilitar", "ok", "gps 6.51 -80.5", "wait 11");
+
+            var disponible = new Cls_TA_Servicios().TA_VehiculosDisponiblesSel(20);
+            Assert.Equal(6.51m, disponible.d_Latitud);
+            Assert.Contains("[notificación] Servicio de Movilidad Ejemplo, para el Taxi #PRB-020", pantalla);
+            Assert.Contains("Lugar Inicio: Inicio 10", pantalla);
+            new Cls_TA_Servicios().TA_ServiciosUpdEstadoAPP(viaje, 6);
+        }
+
+        [Fact]
+        public void AvailableTripsAreAcceptedOrRejected()
+        {
+            int primero = ViajeAsignado(24, 14, 8.0m, -83.0m);
+            int segundo = ViajeAsignado(24, 14, 8.0m, -83.0m);
+            telefono.Ingresar("disp@prueba.test", "clave6");
+            string lista = telefono.Hacer("go TA_ServicioDisponible");
+            Assert.Contains("ID Servicio: | " + segundo, lista);
+            Assert.Contains("ID Servicio: | " + primero, lista);
+
+            Assert.Contains("!! Listado Servicios Activos: No Hay Servicios Asigandos", telefono.Hacer("tap Aceptar"));
+            Assert.Contains("Servicio Aceptado Correctamente", telefono.Hacer("ok", "pick DXcv_ListadoServicios 0", "tap Aceptar"));
+            Assert.DoesNotContain("ID Servicio: | " + segundo, telefono.Hacer("ok"));
+
+            Assert.Contains("No Hay Servicios Asigandos", telefono.Hacer("tap Rechazar"));
+            Assert.Contains("Desea Rechazar el Servicio Seleccionado", telefono.Hacer("ok", "pick DXcv_ListadoServicios 0", "tap Rechazar"));
+            telefono.Hacer("cancel");
+            Assert.Contains("ID Servicio: | " + primero, telefono.Hacer("tap Cargar"));
+            telefono.Hacer("pick DXcv_ListadoServicios 0", "tap Rechazar", "ok", "ok");
+
+            var servicios = new Cls_TA_Servicios();
+            Assert.Equal(7, servicios.TA_ServiciosSelID(segundo).iFk_EstadoServicio);
+            Assert.Equal(6, servicios.TA_ServiciosSelID(primero).iFk_EstadoServicio);
+        }
+
+        [Fact]
+        public void ActiveTripCountsTheDistanceAndIsFinishedWithItsAmount()
+        {
+            int viaje = ViajeAsignado(23, 13, 7.0m, -82.0m);
+            new Cls_TA_Servicios().TA_ServiciosUpdEstadoAPP(viaje, 7);
+            telefono.Ingresar("activo@prueba.test", "clave5");
+            Assert.Contains("No se tiene la ubicación GPS", telefono.Hacer("go TA_ServicioActivo", "tap Btn_Iniciar"));
+            Assert.Contains("Servicio: " + viaje + " EN CURSO", telefono.Hacer("ok", "gps 7.0 -82.0", "tap Btn_Iniciar"));
+
+            string finalizado = telefono.Hacer("gps 7.01 -82.0", "wait 11", "tap Btn_Finalizar");
+            Assert.Contains("Dxne_Distancia: Distancia: 1.11", finalizado);
+            Assert.Contains("Dxne_Monto: Monto Total: 333", finalizado);
+            Assert.Contains("Dxne_Monto: Monto Total: 833", telefono.Hacer("tap dxchk_Peajes", "type Dxne_Peaje 500"));
+            Assert.Contains("Viaje Actualizado Correctamente", telefono.Hacer("tap FINALIZAR"));
+            Assert.Contains("Sin Servicio Activo", telefono.Hacer("ok"));
+
+            var terminado = new Cls_TA_Servicios().TA_ServiciosSelID(viaje);
+            Assert.Equal(4, terminado.iFk_EstadoServicio);
+            Assert.Equal(833, terminado.i_MontoTotal);
+            Assert.Equal(1.11m, terminado.d_Distancia);
+        }
+
+        [Fact]
+        public void PassengerRequestsATripForAnEmployee()
+        {
+            telefono.Ingresar("rosa@prueba.test", "clave2");
+            string solicitud = telefono.Hacer("go TA_SolicitarServicio", "tap btn_Llegada", "map map 9.95 -84.1");
+            Assert.Contains("Punto Llegada: Latitud:9.95 Longitud:-84.1", solicitud);
+            Assert.Contains("lb_Llegada: Llegada:9.95, -84.1", telefono.Hacer("ok"));
+
+            string datos = telefono.Hacer("tap Solicitar");
+            Assert.Contains("lb_Partida: Partida: 9.93, -84.08", datos);
+            Assert.Contains("Revise la cantidad de pasajeros y el celular", telefono.Hacer("type Txt_Celular abc", "tap Btn_Solicitar"));
+            Assert.Contains("No se encontró el empleado X", telefono.Hacer("ok", "tap Btn_Empleado", "type Txt_Empleado X", "tap btn_Obtener"));
+            Assert.Contains("Txt_Solicitante: \"Mario Brenes\"", telefono.Hacer("ok", "tap Btn_Empleado", "type Txt_Empleado U31", "tap btn_Obtener"));
+            Assert.Contains("Solicitado Correctamente", telefono.Hacer("type Txt_Boleta B-9", "tap Btn_Solicitar"));
+            Assert.Contains("==== Solicitud de Viaje", telefono.Hacer("ok"));
+
+            var viaje = Assert.Single(new Cls_TA_Servicios().TA_ServiciosSelClienteHis(31));
+            Assert.Equal("9.95, -84.1", viaje.vc_DireccionFinal);
+            Assert.Equal("B-9", viaje.vc_Boleta);
+            Assert.Equal(80002222, viaje.i_CelularSolicitante);
+        }
+
+        [Fact]
+        public void PunctualityRequestGivesATurn()
+        {
+            telefono.Ingresar("rosa@prueba.test", "clave2");
+            string puntualidad = telefono.Hacer("go TA_SolicitarServicio", "tap Solicitar", "type Tm_Hora 06:30", "tap Btn_Puntualidad");
+            Assert.Contains("(popup)", puntualidad);
+            Assert.Contains("Solicitar Puntualidad", puntualidad);
+            Assert.DoesNotContain("Número de Turno", telefono.Hacer("tap SOLICITAR"));
+            string turno = telefono.Hacer("gps 9.93 -84.08", "tap SOLICITAR");
+            Assert.Contains("Número de Turno | 001 | Hora Solicitada: | 06:30 AM", turno);
+            Assert.Contains("==== Datos del Servicio", telefono.Hacer("tap CANCELAR"));
+        }
+
+        [Fact]
+        public void HistoryListsTheUsersTrips()
+        {
+            int viaje = ViajeAsignado(20, 10, 5.0m, -79.0m);
+            telefono.Ingresar("rosa@prueba.test", "clave2");
+            Assert.Contains("ID Servicio: | " + viaje, telefono.Hacer("go TA_Servicios"));
+            new Cls_TA_Servicios().TA_ServiciosUpdEstadoAPP(viaje, 6);
+        }
+
+        [Fact]
+        public void MessagesOfTheActiveTrip()
+        {
+            telefono.Ingresar("mario@prueba.test", "clave3");
+            Assert.Contains("No hay SERVICIOS ACTIVOS EN ESTE MOMENTO", telefono.Hacer("go TA_ChatSQL"));
+            telefono.Hacer("ok", "tap Logout");
+
+            int viaje = ViajeAsignado(23, 13, 7.5m, -82.5m);
+            new Cls_TA_Servicios().TA_ServiciosUpdEstadoAPP(viaje, 7);
+            telefono.Ingresar("activo@prueba.test", "clave5");
+            string chat = telefono.Hacer("go TA_ChatSQL", "type txt_Mensaje Llego en 5 minutos", "tap btn_Enviar");
+            Assert.Contains("Llego en 5 minutos", chat);
+            Assert.Single(new Cls_TA_Chats().TA_ChatsSel("ID Servicio", viaje));
+            new Cls_TA_Servicios().TA_ServiciosUpdEstadoAPP(viaje, 4);
+        }
+
+        [Fact]
+        public void UserDataChangesThePasswordAfterItsChecks()
+        {
+            telefono.Ingresar("mario@prueba.test", "clave3");
+            telefono.Hacer("go DatosUsuario");
+            Assert.Contains("La clave actual es incorrecta", telefono.Hacer("type dxtxt_ClaveActual otra", "tap dxbtn_CambiarClave"));
+            Assert.Contains("La clave nueva diferente", telefono.Hacer("ok", "type dxtxt_ClaveActual clave3", "type dxtxt_ClaveNueva nueva", "type dxtxt_ClaveNUevaRep nuevo", "tap dxbtn_CambiarClave"));
+            Assert.Contains("Clave cambiada correctamente", telefono.Hacer("ok", "type dxtxt_ClaveNUevaRep nueva", "tap dxbtn_CambiarClave"));
+            telefono.Hacer("ok");
+            Assert.Equal("nueva", new Cls_Catalogos().TA_PasajerosSel(31).vc_Password);
+            new Cls_Catalogos().TA_PasajerosUpdPassword(31, "clave3");
+        }
+    }
+}
