@@ -388,6 +388,8 @@ namespace Xamarin.Forms.Platform.Android {
             view.BindingContext = item;
             var texts = new List<string>();
             void Collect(Element e) {
+                if(e is VisualElement visual && !visual.IsVisible)
+                    return;
                 if(e is Label label && !string.IsNullOrEmpty(Text(label)))
                     texts.Add(Text(label));
                 foreach(var child in e.LogicalChildren)

@@ -83,9 +83,9 @@ namespace PeltaRo.Tests
             Assert.Contains("==== Ingreso", telefono.Hacer("ok"));
 
             VersionTracking.CurrentVersion = "2.1";
-            Assert.Contains("APP No esta Habilitada", telefono.Ingresar("pedro@prueba.test", "clave1"));
+            Assert.Contains("APP No esta Habilitada", telefono.Ingresar("version@prueba.test", "clave8"));
             Assert.Contains("==== Ingreso", telefono.Hacer("ok"));
-            Assert.Equal("2.1", new Cls_Catalogos().Sys_UsuariosSel(10).vc_DatosMovil);
+            Assert.Equal("2.1", new Cls_Catalogos().Sys_UsuariosSel(16).vc_DatosMovil);
         }
 
         [Fact]
@@ -220,6 +220,112 @@ namespace PeltaRo.Tests
             telefono.Hacer("ok");
             Assert.Equal("nueva", new Cls_Catalogos().TA_PasajerosSel(31).vc_Password);
             new Cls_Catalogos().TA_PasajerosUpdPassword(31, "clave3");
+        }
+
+        [Fact]
+        public void RouteMarkIsStartedModifiedFinishedAndDeleted()
+        {
+            telefono.Ingresar("rutas@prueba.test", "clave7");
+            string marca = telefono.Hacer("go M_ListaMarcas", "tap Dxbtn_Iniciar", "pick Dxcmb_GrupoRuta 0", "pick Dxcmb_LugarServicio 0", "pick Dxcmb_Ruta 0", "pick Dxcmb_Buses 0");
+            Assert.Contains("*0. P01 - Planta - Entrada - 06:00", marca);
+            Assert.Contains("Registro Ingresado Correctamente", telefono.Hacer("tap Inicializar"));
+            Assert.Contains("| False | P01 - Planta - Entrada - 06:00", telefono.Hacer("ok"));
+
+            Assert.Contains("[Actualizar]", telefono.Hacer("pick Dxgv_MarcasLista 0", "tap Modificar"));
+            Assert.Contains("Registro Actualizado Correctamente", telefono.Hacer("tap Actualizar"));
+            Assert.Contains("Finalizar la Ruta Seleccionada? P01", telefono.Hacer("ok", "pick Dxgv_MarcasLista 0", "tap Finalizar"));
+            Assert.Contains("Ruta Finalizada Correctamente", telefono.Hacer("ok"));
+            Assert.Contains("| True | P01", telefono.Hacer("ok"));
+
+            var marcas = new Cls_Marcas();
+            int iPk_Marcas = marcas.IT_MarcasSel(15)[0].iPk_Marcas;
+            marcas.IT_MarcasParadaIns(new Obj_MarcasParadas { dt_FechaParada = DateTime.Now, d_Latitud = 9.9m, d_Longitud = -84.1m, iFk_Marcas = iPk_Marcas });
+            Assert.Contains("NO se puede eliminar, tiene Paradas Registradas", telefono.Hacer("pick Dxgv_MarcasLista 0", "tap Eliminar", "ok"));
+            int vacia = marcas.IT_MarcasIns(new Obj_Marcas { dt_FechaInicio = DateTime.Now, iFk_Ruta = 1, iFk_Chofer = 15, iFk_Bus = 1 });
+            Assert.Contains("Ruta Eliminada Correctamente", telefono.Hacer("ok", "tap Cargar", "go M_HistorialMarcas", "go M_ListaMarcas", "pick Dxgv_MarcasLista 0", "tap Eliminar", "ok"));
+            Assert.Equal(0, marcas.IT_MarcasSelID(vacia).iPk_Marcas);
+        }
+
+        /// <summary>
+        /// The signed-in driver on the page of the route in progress, which is open only with
+        /// exactly one active mark.
+        /// </summary>
+        int RutaEnCurso()
+        {
+            telefono.Ingresar("pedro@prueba.test", "clave1");
+            Assert.Contains("No Hay Rutas Activas", telefono.Hacer("gps 9.9 -84.1", "go M_Iniciar"));
+            telefono.Hacer("ok");
+            int marca = new Cls_Marcas().IT_MarcasIns(new Obj_Marcas { dt_FechaInicio = DateTime.Now, iFk_Ruta = 1, iFk_Chofer = 10, iFk_Bus = 1 });
+            Assert.Contains("==== Ruta en Curso", telefono.Hacer("go M_Iniciar"));
+            return marca;
+        }
+
+        [Fact]
+        public void RouteInProgressChecksPassengersInByTheirCard()
+        {
+            int marca = RutaEnCurso();
+            Assert.Contains("pin Parada at 9.9, -84.1", telefono.Hacer("tap Indicar Parada", "ok"));
+            Assert.Single(new Cls_Marcas().IT_MarcasParadaSel("Marcas", marca));
+
+            Assert.Contains("camera scanning, torch on", telefono.Hacer("tap Btn_Pasajero"));
+            string registrado = telefono.Hacer("scan C-1");
+            Assert.Contains("[sonido reproducido]", registrado);
+            Assert.Contains("Nombre: Ester Ulate", registrado);
+            Assert.Contains("Pasajero Registrado Correctamente", registrado);
+            Assert.Contains("PASAJERO YA SE ENCUENTRA REGISTRADO", telefono.Hacer("ok", "scan C-1"));
+            Assert.Contains("No se encuentra ningun pasajero con el código: ZZ-9", telefono.Hacer("ok", "scan ZZ-9"));
+            Assert.Contains("Pasajero Registrado Correctamente", telefono.Hacer("answer Lia Mora"));
+            Assert.Contains("No se encuentra ningun pasajero con el codigoQQ", telefono.Hacer("ok", "type Txt_Barcode QQ", "tap Leer"));
+            Assert.Contains("camera scanning", telefono.Hacer("ok", "tap switchLampara"));
+
+            string pasajeros = telefono.Hacer("back");
+            Assert.Contains("0. Ester Ulate | C-1", pasajeros);
+            Assert.Contains("1. Lia Mora | ZZ-9", pasajeros);
+            Assert.Contains("Desea Eliminar el Pasajero Seleccionado? Lia Mora", telefono.Hacer("pick Dxgv_Pasajeros 1", "tap Btn_Eliminar"));
+            Assert.Contains("Pasajero Eliminado Correctamente", telefono.Hacer("ok"));
+            Assert.Single(new Cls_Marcas().IT_MarcasAsociadosSel("Marcas", marca));
+            new Cls_Marcas().IT_MarcasFInalizar(marca);
+        }
+
+        [Fact]
+        public void ManualRegistrationNeedsNameAndCard()
+        {
+            int marca = RutaEnCurso();
+            telefono.Hacer("tap Btn_PasajeroManual");
+            Assert.Contains("Digitar el Nombre Completo", telefono.Hacer("tap Dxbtn_Registrar"));
+            Assert.Contains("Digitar el Carnet", telefono.Hacer("ok", "type Dxtxt_Nombre Ana Vargas", "tap Dxbtn_Registrar"));
+            Assert.Contains("Pasajero Registrado Correctamente", telefono.Hacer("ok", "type Dxtxt_Carnet K-7", "tap Dxbtn_Registrar"));
+            telefono.Hacer("ok");
+            var pasajero = Assert.Single(new Cls_Marcas().IT_MarcasAsociadosSel("Marcas", marca));
+            Assert.Equal("ANA VARGAS", pasajero.vc_NombreAsociado);
+            Assert.True(pasajero.b_SinRegistro);
+            new Cls_Marcas().IT_MarcasFInalizar(marca);
+        }
+
+        [Fact]
+        public void HistoryShowsTheRoutesAndTheirPassengers()
+        {
+            var marcas = new Cls_Marcas();
+            int marca = marcas.IT_MarcasIns(new Obj_Marcas { dt_FechaInicio = DateTime.Now, iFk_Ruta = 1, iFk_Chofer = 14, iFk_Bus = 1 });
+            marcas.IT_MarcasAsociadosIns(new Obj_MarcasAsociados { iFk_Marcas = marca, iFk_Asociados = 2, dt_FechaRegistro = DateTime.Now, vc_NombreAsociado = "Omar Vindas", vc_CarnetAsociado = "C-2" });
+            telefono.Ingresar("disp@prueba.test", "clave6");
+            Assert.Contains("0. " + marca + " | False | P01", telefono.Hacer("go M_HistorialMarcas"));
+            Assert.Contains("Omar Vindas | C-2", telefono.Hacer("pick Dxgv_MarcasLista 0", "tap Pasajeros"));
+            marcas.IT_MarcasFInalizar(marca);
+        }
+
+        [Fact]
+        public void HubChatConnectsAndRelaysMessages()
+        {
+            telefono.Ingresar("rosa@prueba.test", "clave2");
+            Assert.Contains("No hay dirección del chat", telefono.Hacer("go TA_ChatCliente", "type Name Rosa", "tap Connect"));
+            using (new ServidorChat())
+            {
+                string conectado = telefono.Hacer("tap Connect", "wait 1");
+                Assert.Contains("Rosa conectado, ID: " + App.UserConectID, conectado);
+                Assert.Contains("Rosa | Hola a todos", telefono.Hacer("type Message Hola a todos", "tap Send", "wait 1"));
+                Assert.Contains("Rosa desconectado", telefono.Hacer("tap Close", "wait 1"));
+            }
         }
     }
 }

@@ -14,12 +14,23 @@ namespace PeltaRo.Tests
         readonly Database database;
         readonly TdsServer server;
 
+        /// <summary>
+        /// The folder of the checkout.
+        /// </summary>
+        public static string Raiz
+        {
+            get
+            {
+                string root = AppContext.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(root, "001_PeltaRo", "db")))
+                    root = Path.GetDirectoryName(root);
+                return root;
+            }
+        }
+
         public Servidor()
         {
-            string root = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "001_PeltaRo", "db")))
-                root = Path.GetDirectoryName(root);
-            database = new Database(file, Path.Combine(root, "001_PeltaRo", "db"));
+            database = new Database(file, Path.Combine(Raiz, "001_PeltaRo", "db"));
             database.Load(Path.Combine(AppContext.BaseDirectory, "datos-prueba.sql"));
             server = new TdsServer(database, 0);
             Usar();
