@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Android.Content {
-    public abstract class Context { }
+    public abstract class Context : Java.Lang.Object { }
 }
 
 namespace Android.OS {

@@ -206,6 +206,7 @@ namespace Xamarin.Forms.Platform.Android {
             switch(element) {
                 case Picker picker: picker.SelectedIndex = index; break;
                 case DataGridView grid: grid.SelectRow(index); break;
+                case DXCollectionView list when NativeList(list) is global::Java.Side.ListView native: native.Tap(index); break;
                 case DXCollectionView list: list.ItemTap(index); break;
                 case ListView list: list.SelectedItem = Items(list.ItemsSource)[index]; break;
                 default: throw new InvalidOperationException("nothing to pick in " + element);
@@ -284,6 +285,8 @@ namespace Xamarin.Forms.Platform.Android {
                     if(typeof(Element).IsAssignableFrom(field.FieldType) && field.GetValue(element) is Element named && !names.ContainsKey(named))
                         names[named] = field.Name;
                 names.TryGetValue(element, out var name);
+                if(element is VisualElement shown && Platform.GetRenderer(shown) == null && Platform.RendererTypeFor(shown.GetType()) != null)
+                    Show(shown);
                 yield return (element, name, depth);
                 if(element is ListView || element is DXCollectionView || element is DataGridView || element is Picker)
                     continue;
@@ -291,6 +294,26 @@ namespace Xamarin.Forms.Platform.Android {
                     stack.Push((child, depth + 1));
             }
         }
+
+        /// <summary>
+        /// An element with an exported renderer is shown through it: the renderer is made, attached
+        /// to the window and laid out over the screen.
+        /// </summary>
+        void Show(VisualElement element) {
+            var renderer = Platform.CreateRendererWithContext(element, global::Android.App.Application.Context);
+            Platform.SetRenderer(element, renderer);
+            renderer.View.DispatchAttachedToWindow();
+            var screen = Device.Info.PixelScreenSize;
+            int exactly = (int)global::Android.Views.MeasureSpecMode.Exactly;
+            renderer.View.Measure((int)screen.Width | exactly, (int)screen.Height | exactly);
+            renderer.View.Layout(0, 0, (int)screen.Width, (int)screen.Height);
+        }
+
+        /// <summary>
+        /// The native list behind a collection view's renderer.
+        /// </summary>
+        static global::Java.Side.ListView NativeList(DXCollectionView list) =>
+            Platform.GetRenderer(list)?.View is global::Android.Views.ViewGroup group && group.ChildCount > 0 ? global::Android.Runtime.JavaVM.Resolve(group.GetChildAt(0).Handle) as global::Java.Side.ListView : null;
 
         /// <summary>
         /// The screen: page title, its elements, then the open dialog and what happened meanwhile.
@@ -356,6 +379,8 @@ namespace Xamarin.Forms.Platform.Android {
                     var rows = Items(grid.ItemsSource);
                     return string.Join(" | ", columns.Select(c => c.Caption)) + Rows(rows, rows.IndexOf(grid.SelectedItem), row => string.Join(" | ", columns.Select(c => c.GetDisplayText(row))));
                 }
+                case DXCollectionView list when NativeList(list) is global::Java.Side.ListView native:
+                    return "list:" + Rows(native.ItemViews.Cast<object>(), list.SelectedIndexes.Count > 0 ? list.SelectedIndexes[list.SelectedIndexes.Count - 1] : -1, view => Texts(ItemElement((global::Android.Views.ViewGroup)view)));
                 case DXCollectionView list: return "list:" + Rows(Items(list.ItemsSource), list.SelectedIndexes.Count > 0 ? list.SelectedIndexes[list.SelectedIndexes.Count - 1] : -1, item => TemplateText(list.ItemTemplate, item, list));
                 case ListView list: return "list:" + Rows(Items(list.ItemsSource), Items(list.ItemsSource).IndexOf(list.SelectedItem), item => TemplateText(list.ItemTemplate, item, list));
                 case Map map: {
@@ -386,6 +411,18 @@ namespace Xamarin.Forms.Platform.Android {
             if(view == null)
                 return item?.ToString();
             view.BindingContext = item;
+            return Texts(view);
+        }
+
+        /// <summary>
+        /// The element shown by an item view of a native list: the one of the renderer it holds.
+        /// </summary>
+        static Element ItemElement(global::Android.Views.ViewGroup container) => ((IVisualElementRenderer)container.GetChildAt(0)).Element;
+
+        /// <summary>
+        /// The texts of the visible labels of an element, in order.
+        /// </summary>
+        static string Texts(Element view) {
             var texts = new List<string>();
             void Collect(Element e) {
                 if(e is VisualElement visual && !visual.IsVisible)

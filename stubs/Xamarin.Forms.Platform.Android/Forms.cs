@@ -22,6 +22,15 @@ namespace Xamarin.Forms {
             Device.Info = new Platform.Android.HostDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, Platform.Android.SystemResources>();
+            // As on a device, every assembly of the app is loaded, so its exported renderers and
+            // dependencies are found.
+            foreach(var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll")) {
+                try {
+                    Assembly.Load(AssemblyName.GetAssemblyName(file));
+                } catch(BadImageFormatException) {
+                } catch(FileLoadException) {
+                }
+            }
         }
     }
 }
