@@ -128,7 +128,7 @@ namespace Xamarin.Forms.Platform.Android {
     }
 
     public static class ContextExtensions {
-        static double Density => Device.Info?.ScalingFactor ?? 1;
+        static double Density => Device.Info.ScalingFactor;
         public static double FromPixels(this Context context, double pixels) => pixels / Density;
         public static float ToPixels(this Context context, double dp) => (float)(dp * Density);
     }

@@ -18,6 +18,13 @@ namespace CollectionView.Tests {
 
         static FormsPlatform() {
             Device.PlatformServices = instance;
+            Device.Info = new Screen();
+        }
+
+        sealed class Screen : DeviceInfo {
+            public override Size PixelScreenSize => new Size(1080, 1920);
+            public override Size ScaledScreenSize => new Size(1080, 1920);
+            public override double ScalingFactor => 1;
         }
         public static void Init() { }
         public bool IsInvokeRequired => false;
