@@ -136,7 +136,10 @@ namespace PeltaRo.Tests
             Assert.Contains("No se tiene la ubicación GPS", telefono.Hacer("go TA_ServicioActivo", "tap Btn_Iniciar"));
             Assert.Contains("Servicio: " + viaje + " EN CURSO", telefono.Hacer("ok", "gps 7.0 -82.0", "tap Btn_Iniciar"));
 
-            string finalizado = telefono.Hacer("gps 7.01 -82.0", "wait 11", "tap Btn_Finalizar");
+            telefono.Hacer("gps 7.01 -82.0", "wait 11");
+            telefono.Reiniciar();
+            Assert.Contains("Servicio: " + viaje + " EN CURSO", telefono.Hacer("go TA_ServicioActivo"));
+            string finalizado = telefono.Hacer("tap Btn_Finalizar");
             Assert.Contains("Dxne_Distancia: Distancia: 1.11", finalizado);
             Assert.Contains("Dxne_Monto: Monto Total: 333", finalizado);
             Assert.Contains("Dxne_Monto: Monto Total: 833", telefono.Hacer("tap dxchk_Peajes", "type Dxne_Peaje 500"));

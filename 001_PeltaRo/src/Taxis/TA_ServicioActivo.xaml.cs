@@ -53,13 +53,15 @@ namespace PeltaRo.Taxis
             if (servicio != null && servicio.iFk_EstadoServicio == iEstadoEnCurso && (App.objRutaActiva == null || App.objRutaActiva.iPk_RutaActiva != servicio.iPk_Servicio))
             {
                 List<Obj_TA_ParametrosSQLite> parametros = App.BD.ObtenerParametros();
-                Obj_TA_ParametrosSQLite activo = parametros.Count > 0 ? parametros[0] : new Obj_TA_ParametrosSQLite();
+                Obj_TA_ParametrosSQLite activo = parametros.Count > 0 && parametros[0].iFk_ServicioActivo == servicio.iPk_Servicio
+                    ? parametros[0]
+                    : new Obj_TA_ParametrosSQLite { d_LatitudFinal = servicio.d_LatitudInicio, d_LongitudFinal = servicio.d_LogitudInicio };
                 App.objRutaActiva = new obj_ItemsRutaActiva
                 {
                     iPk_RutaActiva = servicio.iPk_Servicio,
-                    d_Distancia = activo.iFk_ServicioActivo == servicio.iPk_Servicio ? (double)activo.d_Distancia : 0,
-                    d_LatitudFinal = activo.iFk_ServicioActivo == servicio.iPk_Servicio ? activo.d_LatitudFinal : servicio.d_LatitudInicio,
-                    d_LongitudFinal = activo.iFk_ServicioActivo == servicio.iPk_Servicio ? activo.d_LongitudFinal : servicio.d_LogitudInicio
+                    d_Distancia = (double)activo.d_Distancia,
+                    d_LatitudFinal = activo.d_LatitudFinal,
+                    d_LongitudFinal = activo.d_LongitudFinal
                 };
                 IniciarConteo();
             }
