@@ -174,8 +174,8 @@ namespace DevExpress.XamarinForms.CollectionView {
             if(!CanDropItem(sourceIndex, targetIndex))
                 return;
             var list = (IList)ItemsSource;
-            var selected = selectedIndexes.Select(dataAdapter.GetInfo).ToList();
             var item = list[sourceIndex];
+            // The move is taken as one change, so the moved item keeps its selection.
             dropping = true;
             try {
                 list.RemoveAt(sourceIndex);
@@ -183,8 +183,7 @@ namespace DevExpress.XamarinForms.CollectionView {
             } finally {
                 dropping = false;
             }
-            dataAdapter.Reload();
-            SetSelection(selected.Select(dataAdapter.IndexOf).ToList());
+            OnItemsChanged();
             nativeView?.UpdateItems();
         }
 

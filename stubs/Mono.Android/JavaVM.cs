@@ -97,8 +97,7 @@ namespace Android.Runtime {
                 var map = peer.GetType().GetInterfaceMap(contract);
                 for(int i = 0; i < map.InterfaceMethods.Length; i++) {
                     var declared = map.InterfaceMethods[i];
-                    var register = declared.GetCustomAttribute<RegisterAttribute>()
-                        ?? contract.GetProperties().FirstOrDefault(p => p.GetMethod == declared)?.GetCustomAttribute<RegisterAttribute>();
+                    var register = declared.GetCustomAttribute<RegisterAttribute>();
                     if(register == null || register.Name != name || register.Signature != signature)
                         continue;
                     var parameters = map.TargetMethods[i].GetParameters();

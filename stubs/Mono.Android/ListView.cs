@@ -128,10 +128,16 @@ namespace Java.Side {
         }
 
         void Recycle(int index) {
-            Ask("ItemsViewProvider", "recycleView.(Landroid/view/View;II)V", views[index].Handle, index, Ask("ItemsViewProvider", "getViewTypeByIndex.(I)I", index) ?? 0);
+            Release(views[index], index);
             views.RemoveAt(index);
             frames.RemoveAt(index);
         }
+
+        /// <summary>
+        /// The provider takes back a view that no longer shows the item at this index.
+        /// </summary>
+        void Release(View view, int index) =>
+            Ask("ItemsViewProvider", "recycleView.(Landroid/view/View;II)V", view.Handle, index, Ask("ItemsViewProvider", "getViewTypeByIndex.(I)I", index) ?? 0);
 
         /// <summary>
         /// Every item gets a view: one that fits its index is updated, another is recycled and a
@@ -149,7 +155,7 @@ namespace Java.Side {
                 var view = (View)JavaVM.Peer((IntPtr)Ask("ItemsViewProvider", "requestViewByIndex.(I)Landroid/view/View;", i), typeof(View));
                 Ask("ItemsViewProvider", "enableView.(Landroid/view/View;I)V", view.Handle, i);
                 if(i < views.Count) {
-                    Ask("ItemsViewProvider", "recycleView.(Landroid/view/View;II)V", views[i].Handle, i, Ask("ItemsViewProvider", "getViewTypeByIndex.(I)I", i) ?? 0);
+                    Release(views[i], i);
                     views[i] = view;
                 } else {
                     views.Add(view);

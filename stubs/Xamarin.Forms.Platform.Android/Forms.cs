@@ -72,7 +72,7 @@ namespace Xamarin.Forms.Platform.Android {
             thread.Start();
         }
 
-        public static UiThread Current => current;
+        public static new UiThread Current => current;
         public bool IsCurrent => Thread.CurrentThread == thread;
 
         public override void Post(SendOrPostCallback d, object state) => Enqueue(() => d(state));
