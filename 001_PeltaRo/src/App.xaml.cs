@@ -228,6 +228,7 @@ namespace PeltaRo
                             if (vehiculoChofer.iPk_Vehiculo > 0)
                             {
                                 usuarioChofer.iPk_Taxi = vehiculoChofer.iPk_Vehiculo;
+                                usuarioChofer.vc_Placa = vehiculoChofer.vc_Placa;
                                 if (ojbCls_Catalogos.TA_VehiculoDisponibleSel(vehiculoChofer.iPk_Vehiculo))
                                     bHabilitarTaxi = true;
                                 else

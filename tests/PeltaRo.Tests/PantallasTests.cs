@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using PeltaRo.CapaDatos;
 using PeltaRo.CapaEntidad;
+using PeltaRo.Taxis;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xunit;
 
 namespace PeltaRo.Tests
@@ -76,12 +78,16 @@ namespace PeltaRo.Tests
         }
 
         [Fact]
-        public void UnvalidatedAppOrChangedVersionGoesBackToSignIn()
+        public void DisabledAppWithoutAFixGoesBackToSignIn()
         {
-            telefono.Hacer("gps 9.9 -84.1");
             Assert.Contains("APP No esta Habilitada", telefono.Ingresar("noval@prueba.test", "clave4"));
             Assert.Contains("==== Ingreso", telefono.Hacer("ok"));
+        }
 
+        [Fact]
+        public void ChangedVersionGoesBackToSignIn()
+        {
+            telefono.Hacer("gps 9.9 -84.1");
             VersionTracking.CurrentVersion = "2.1";
             Assert.Contains("APP No esta Habilitada", telefono.Ingresar("version@prueba.test", "clave8"));
             Assert.Contains("==== Ingreso", telefono.Hacer("ok"));
@@ -249,6 +255,24 @@ namespace PeltaRo.Tests
             Assert.Equal(0, marcas.IT_MarcasSelID(vacia).iPk_Marcas);
         }
 
+        [Fact]
+        public void FinishedRouteMarkIsSavedFinishedOrReopened()
+        {
+            var marcas = new Cls_Marcas();
+            int marca = marcas.IT_MarcasIns(new Obj_Marcas { dt_FechaInicio = DateTime.Now, iFk_Ruta = 1, iFk_Chofer = 13, iFk_Bus = 1 });
+            marcas.IT_MarcasFInalizar(marca);
+            telefono.Ingresar("activo@prueba.test", "clave5");
+            string modificar = telefono.Hacer("go M_ListaMarcas", "pick Dxgv_MarcasLista 0", "tap Modificar");
+            Assert.Contains("CHOFER=  Abel Mena", modificar);
+            Assert.Contains("[x] Finalizada", modificar);
+            Assert.Contains("Registro Actualizado Correctamente", telefono.Hacer("tap Actualizar"));
+            Assert.Contains(marca + " | True | P01", telefono.Hacer("ok", "tap Cargar"));
+
+            Assert.Contains("Registro Actualizado Correctamente", telefono.Hacer("pick Dxgv_MarcasLista 0", "tap Modificar", "tap Dxchk_Finalizada", "tap Actualizar"));
+            Assert.Contains(marca + " | False | P01", telefono.Hacer("ok", "tap Cargar"));
+            marcas.IT_MarcasFInalizar(marca);
+        }
+
         /// <summary>
         /// The signed-in driver on the page of the route in progress, which is open only with
         /// exactly one active mark.
@@ -315,6 +339,18 @@ namespace PeltaRo.Tests
             Assert.Contains("0. " + marca + " | False | P01", telefono.Hacer("go M_HistorialMarcas"));
             Assert.Contains("Omar Vindas | C-2", telefono.Hacer("pick Dxgv_MarcasLista 0", "tap Pasajeros"));
             marcas.IT_MarcasFInalizar(marca);
+        }
+
+        [Fact]
+        public void BackgroundServiceStartsAndStopsTheAccelerometer()
+        {
+            telefono.Ingresar("rosa@prueba.test", "clave2");
+            telefono.Hacer("go TA_Servicios");
+            var pagina = Assert.IsType<TA_Servicios>(Shell.Current.CurrentPage);
+            ((IButtonController)pagina.FindByName<Button>("btn_StartServicio")).SendClicked();
+            Assert.True(Accelerometer.IsMonitoring);
+            ((IButtonController)pagina.FindByName<Button>("btn_StopServicio")).SendClicked();
+            Assert.False(Accelerometer.IsMonitoring);
         }
 
         [Fact]

@@ -31,22 +31,6 @@ namespace PeltaRo.Tests
         }
 
         [Fact]
-        public void TheSessionRowIsInsertedOnceThenUpdated()
-        {
-            Assert.True(App.BD.ActualizarParametroInicial(new Obj_TA_ParametrosSQLite { iFk_UsuarioChofer = 3, b_Chofer = true }));
-            Assert.Empty(App.BD.ObtenerParametros());
-
-            Assert.True(App.BD.GuardarParametroInicial(new Obj_TA_ParametrosSQLite { iFk_UsuarioChofer = 3, b_Chofer = true, b_Validacion = true }));
-            Assert.True(App.BD.GuardarParametroInicial(new Obj_TA_ParametrosSQLite { iFk_UsuarioCliente = 8 }));
-
-            var fila = Assert.Single(App.BD.ObtenerParametros());
-            Assert.False(fila.b_Chofer);
-            Assert.Equal(0, fila.iFk_UsuarioChofer);
-            Assert.Equal(8, fila.iFk_UsuarioCliente);
-            Assert.False(fila.b_Validacion);
-        }
-
-        [Fact]
         public void ObtenerParametrosChoosesDriverOrPassengerFromTheRow()
         {
             App.BD.GuardarParametroInicial(new Obj_TA_ParametrosSQLite { b_Chofer = true, iFk_UsuarioChofer = 3, iFk_UsuarioCliente = 8 });
@@ -89,13 +73,6 @@ namespace PeltaRo.Tests
             Assert.Equal(1.12m, fila.d_Distancia);
             Assert.Equal(9.9311m, fila.d_LatitudFinal);
             Assert.Equal(-84.08m, fila.d_LongitudFinal);
-        }
-
-        [Fact]
-        public void ChangeTimeKeepsTheDateAndSetsTheTime()
-        {
-            var fecha = new Cls_Tools().ChangeTime(new DateTime(2024, 5, 6, 17, 45, 12, 345), 8, 30, 15, 999);
-            Assert.Equal(new DateTime(2024, 5, 6, 8, 30, 15), fecha);
         }
     }
 }

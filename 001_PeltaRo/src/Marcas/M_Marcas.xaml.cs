@@ -131,7 +131,7 @@ namespace PeltaRo.Marcas
         {
             try
             {
-                lb_Chofer.Text += " " + App.usuarioChofer.vc_Chofer + " " + App.usuarioChofer.vc_Apellidos;
+                lb_Chofer.Text += " " + App.usuarioChofer.vc_Nombre + " " + App.usuarioChofer.vc_Apellidos;
             }
             catch
             {
@@ -310,10 +310,7 @@ namespace PeltaRo.Marcas
                 objMarcas.iPk_Marcas = iPk_Marcas;
                 // IsChecked is nullable, and Value throws if it holds no value.
                 objMarcas.b_Cierre = Dxchk_Finalizada.IsChecked.Value;
-                if (!objMarcas.b_Cierre)
-                {
-                    objMarcas.dt_FechaFinal = DateTime.Now;
-                }
+                objMarcas.dt_FechaFinal = DateTime.Now;
 
                 // The page closes only when the update reports success. A false result leaves it
                 // open with no message.

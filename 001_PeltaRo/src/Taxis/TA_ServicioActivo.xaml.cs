@@ -145,8 +145,6 @@ namespace PeltaRo.Taxis
                 App.timerViaje.Elapsed -= App.TimerViaje_Elapsed;
                 App.bServicioTaxi = false;
 
-                Cls_TA_Servicios clsS = new Cls_TA_Servicios();
-                clsS.TA_ServiciosUpdEstadoAPP(servicio.iPk_Servicio, iEstadoFinalizado);
                 Obj_TA_Tarifas tarifa = new Cls_Catalogos().TA_TarifasSel(2);
                 servicio.iFk_EstadoServicio = iEstadoFinalizado;
                 servicio.d_Distancia = Math.Round(Convert.ToDecimal(App.objRutaActiva.d_Distancia), 2);

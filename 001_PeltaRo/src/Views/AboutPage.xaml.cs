@@ -142,7 +142,7 @@ namespace PeltaRo.Views
                                 string strVersion = VersionTracking.CurrentVersion;
                                 var location = await Geolocation.GetLastKnownLocationAsync();
 
-                                obj_Cat.Sys_UsuariosUpdPermiso(App.usuarioChofer.iPk_Usuario, (decimal)location.Latitude, (decimal)location.Longitude, "", strVersion, false);
+                                obj_Cat.Sys_UsuariosUpdPermiso(App.usuarioChofer.iPk_Usuario, (decimal)(location?.Latitude ?? 0), (decimal)(location?.Longitude ?? 0), "", strVersion, false);
 
                                 await DisplayAlert("ALERTA MOVILIDAD CENTRAL", "APP No esta Habilitada Favor Solicitar Activación", "Aceptar");
                                 obj_Parametro[0].iFk_UsuarioChofer = 0;
@@ -159,7 +159,7 @@ namespace PeltaRo.Views
                                     string strVersion = VersionTracking.CurrentVersion;
                                     var location = await Geolocation.GetLastKnownLocationAsync();
 
-                                    obj_Cat.Sys_UsuariosUpdPermiso(App.usuarioChofer.iPk_Usuario, (decimal)location.Latitude, (decimal)location.Longitude, "", strVersion, false);
+                                    obj_Cat.Sys_UsuariosUpdPermiso(App.usuarioChofer.iPk_Usuario, (decimal)(location?.Latitude ?? 0), (decimal)(location?.Longitude ?? 0), "", strVersion, false);
 
                                     await DisplayAlert("ALERTA MOVILIDAD CENTRAL", "APP No esta Habilitada Favor Solicitar Activación", "Aceptar");
                                     obj_Parametro[0].iFk_UsuarioChofer = 0;
