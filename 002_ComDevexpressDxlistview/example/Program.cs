@@ -1,6 +1,6 @@
 // Example of the binding's public types that the app does not use (DXVirtualScrollView, the two
 // item layouts, DXViewType), run against the Android stand-in: a scroll view of five rows of
-// growing height is laid out down and then across, scrolled, and tapped.
+// growing size is laid out down and then across, scrolled, and tapped both ways.
 using System;
 using Android.App;
 using Android.Content;
@@ -29,11 +29,13 @@ list.ProcessTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 10, 10));
 list.Layout = new ComplexHorizontalItemsLayout();
 list.LayoutSubviews();
 Console.WriteLine($"with the horizontal layout, vertical: {list.IsVertical}");
+list.ScrollTo(0, 0);
+list.ProcessTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 500, 10));
 foreach(var type in DXViewType.Values())
     Console.WriteLine($"view type {type.Value}{(type.Handle == DXViewType.ValueOf("SELECTED_ITEM").Handle ? " (selected item)" : "")}");
 
 /// <summary>
-/// Row i is 100 + 10 i pixels high.
+/// Row i is 100 + 10 i pixels high and 200 + 10 i pixels wide.
 /// </summary>
 class Rows : Java.Lang.Object, IDXListItemViewProvider {
     readonly Context context;
@@ -43,7 +45,7 @@ class Rows : Java.Lang.Object, IDXListItemViewProvider {
         ItemCount = count;
     }
     public int ItemCount { get; }
-    public View RequestViewByIndex(int index) => new Row(context, 100 + 10 * index);
+    public View RequestViewByIndex(int index) => new Row(context, 200 + 10 * index, 100 + 10 * index);
     public View GetViewByIndex(int index) => RequestViewByIndex(index);
     public bool CheckView(View view, int index) => true;
     public void EnableView(View view, int index) { }
@@ -53,13 +55,14 @@ class Rows : Java.Lang.Object, IDXListItemViewProvider {
 }
 
 class Row : View {
-    readonly int height;
+    readonly int width, height;
 
-    public Row(Context context, int height) : base(context) {
+    public Row(Context context, int width, int height) : base(context) {
+        this.width = width;
         this.height = height;
     }
     protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) =>
-        SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.Exactly ? MeasureSpec.GetSize(heightMeasureSpec) : height);
+        SetMeasuredDimension(MeasureSpec.GetMode(widthMeasureSpec) == MeasureSpecMode.Exactly ? MeasureSpec.GetSize(widthMeasureSpec) : width, MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.Exactly ? MeasureSpec.GetSize(heightMeasureSpec) : height);
 }
 
 class Taps : Java.Lang.Object, IListViewListener {

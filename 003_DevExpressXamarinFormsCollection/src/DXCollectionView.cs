@@ -64,14 +64,16 @@ namespace DevExpress.XamarinForms.CollectionView {
         INotifyCollectionChanged observedSource;
         bool detached, dropping;
         static UIThemeCore theme;
+        static UIThemeColors colors;
         List<int> selectedIndexes = new List<int>();
         ItemStyle itemStyle;
         SelectedItemStyle selectedItemStyle;
 
         public DXCollectionView() {
             dataAdapter = new ItemsAdapter(this);
-            // The theme's implicit styles and resources reach the control and its item views.
+            // The theme's implicit styles, resources and colours reach the control and its item views.
             Resources.MergedDictionaries.Add(theme ?? (theme = new UIThemeCore()));
+            Resources.MergedDictionaries.Add(colors ?? (colors = new UIThemeColors()));
         }
 
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }

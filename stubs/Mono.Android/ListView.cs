@@ -14,6 +14,7 @@ namespace Java.Side {
         readonly List<View> views = new List<View>();
         readonly List<IntPtr> frames = new List<IntPtr>();
         int width, height, offsetX, offsetY, contentLength;
+        string motion = "NONE";
 
         /// <summary>
         /// The item views in the list, by index.
@@ -41,7 +42,7 @@ namespace Java.Side {
                 case "getItemsCount": return ItemCount;
                 case "isVertical": return IsVertical;
                 case "getViewport": return JavaRect.New(offsetX, offsetY, offsetX + width, offsetY + height);
-                case "getMotionDirection": return JavaVM.Invoke(IntPtr.Zero, "com/devexpress/dxlistview/core/MotionDirection", "NONE.Lcom/devexpress/dxlistview/core/MotionDirection;", Array.Empty<object>());
+                case "getMotionDirection": return JavaVM.Invoke(IntPtr.Zero, "com/devexpress/dxlistview/core/MotionDirection", motion + ".Lcom/devexpress/dxlistview/core/MotionDirection;", Array.Empty<object>());
                 case "canScrollUp": return (IsVertical ? offsetY : offsetX) > 0;
                 case "scrollBy": Scroll(offsetX + (int)args[0], offsetY + (int)args[1]); return null;
                 case "scrollTo": Scroll((int)args[0], (int)args[1]); return null;
@@ -182,9 +183,15 @@ namespace Java.Side {
 
         int IndexAt(int x, int y) => frames.FindIndex(f => JavaVM.Resolve(f) is JavaRect r && x >= r.Left && x < r.Right && y >= r.Top && y < r.Bottom);
 
+        /// <summary>
+        /// Moves the viewport; the motion direction is that of the last scroll along the list.
+        /// </summary>
         void Scroll(int x, int y) {
+            int before = IsVertical ? offsetY : offsetX;
             offsetX = Math.Max(0, x);
             offsetY = Math.Max(0, y);
+            int after = IsVertical ? offsetY : offsetX;
+            motion = after > before ? "FORWARD" : after < before ? "BACKWARD" : "NONE";
         }
 
         void ScrollTo(int index) {

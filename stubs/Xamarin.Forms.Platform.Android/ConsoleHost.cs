@@ -207,7 +207,6 @@ namespace Xamarin.Forms.Platform.Android {
                 case Picker picker: picker.SelectedIndex = index; break;
                 case DataGridView grid: grid.SelectRow(index); break;
                 case DXCollectionView list when NativeList(list) is global::Java.Side.ListView native: native.Tap(index); break;
-                case DXCollectionView list: list.ItemTap(index); break;
                 case ListView list: list.SelectedItem = Items(list.ItemsSource)[index]; break;
                 default: throw new InvalidOperationException("nothing to pick in " + element);
             }
@@ -381,7 +380,6 @@ namespace Xamarin.Forms.Platform.Android {
                 }
                 case DXCollectionView list when NativeList(list) is global::Java.Side.ListView native:
                     return "list:" + Rows(native.ItemViews.Cast<object>(), list.SelectedIndexes.Count > 0 ? list.SelectedIndexes[list.SelectedIndexes.Count - 1] : -1, view => Texts(ItemElement((global::Android.Views.ViewGroup)view)));
-                case DXCollectionView list: return "list:" + Rows(Items(list.ItemsSource), list.SelectedIndexes.Count > 0 ? list.SelectedIndexes[list.SelectedIndexes.Count - 1] : -1, item => TemplateText(list.ItemTemplate, item, list));
                 case ListView list: return "list:" + Rows(Items(list.ItemsSource), Items(list.ItemsSource).IndexOf(list.SelectedItem), item => TemplateText(list.ItemTemplate, item, list));
                 case Map map: {
                     var region = map.VisibleRegion;

@@ -1,0 +1,7 @@
+namespace DevExpress.XamarinForms.CollectionView.Themes {
+	public partial class UIThemeColors : Xamarin.Forms.ResourceDictionary {
+		public UIThemeColors() {
+			this.InitializeComponent();
+		}
+	}
+}
