@@ -3,7 +3,6 @@ using System.IO;
 using PeltaRo;
 using PeltaRo.CapaDatos;
 using PeltaRo.CapaEntidad;
-using PeltaRo.Services;
 using Xamarin.Essentials;
 using Xunit;
 
