@@ -70,9 +70,8 @@ namespace DevExpress.XamarinForms.CollectionView.Android {
         }
         public override void Dispose() {
             base.Dispose();
-            // Runs after base disposal and uses Element, so the controller must still hold an
-            // element.
-            Element.SetNativeView(null);
+            // A controller whose element was cleared has no shared control to release.
+            Element?.SetNativeView(null);
         }
     }
 }

@@ -21,8 +21,9 @@ namespace DevExpress.XamarinForms.CollectionView.Android {
         }
         public static int ToNative(this double value, Context context) => (int)context.ToPixels(value);
         /// <summary>
-        /// The color is turned into a packed ARGB int for the native list.
+        /// The color is turned into a packed ARGB int for the native list; an unset color takes
+        /// the platform's accent color.
         /// </summary>
-        public static int ToNative(this Color color) => color.ToAndroid(color).ToArgb();
+        public static int ToNative(this Color color) => color.ToAndroid(Color.Accent).ToArgb();
     }
 }

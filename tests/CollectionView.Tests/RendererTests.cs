@@ -45,6 +45,13 @@ namespace CollectionView.Tests {
         }
 
         [Fact]
+        public void RendererWhoseElementWasClearedIsDisposed() {
+            var renderer = Platform.CreateRendererWithContext(new DXCollectionView(), new Activity());
+            renderer.SetElement(null);
+            renderer.View.Dispose();
+        }
+
+        [Fact]
         public void ControlPropertiesReachTheNativeList() {
             Assert.False(control.PullToRefreshEnabled);
             view.IsPullToRefreshEnabled = true;
