@@ -66,6 +66,8 @@ namespace PeltaRo.Tests
             Assert.Contains("[Verificar]", principal);
             Assert.DoesNotContain("[Habilitar]", principal);
             Assert.DoesNotContain("TAXI ACTUAL", principal);
+            telefono.Reiniciar();
+            Assert.Contains("==== Principal", telefono.Pantalla);
         }
 
         [Fact]
@@ -127,6 +129,8 @@ namespace PeltaRo.Tests
             telefono.Hacer("cancel");
             Assert.Contains("ID Servicio: | " + primero, telefono.Hacer("tap Cargar"));
             telefono.Hacer("pick DXcv_ListadoServicios 0", "tap Rechazar", "ok", "ok");
+            App.usuarioChofer = null;
+            Assert.Contains("==== Principal", telefono.Hacer("tap Cargar"));
 
             var servicios = new Cls_TA_Servicios();
             Assert.Equal(7, servicios.TA_ServiciosSelID(segundo).iFk_EstadoServicio);
@@ -181,6 +185,17 @@ namespace PeltaRo.Tests
         }
 
         [Fact]
+        public void DeclinedLocationDisablesTheRequestUntilItIsSaved()
+        {
+            telefono.Ingresar("mario@prueba.test", "clave3");
+            Assert.Contains("no cuenta con la ubicacion registrada", telefono.Hacer("go TA_SolicitarServicio"));
+            Assert.Contains("[Solicitar] (disabled)", telefono.Hacer("cancel"));
+            Assert.Contains("no cuenta con la ubicacion registrada", telefono.Hacer("gps 9.9 -84.1", "tap Limpiar"));
+            Assert.DoesNotContain("(disabled)", telefono.Hacer("ok"));
+            new Cls_TA_Servicios().TA_PasajerosUpdGPS(31, 0, 0);
+        }
+
+        [Fact]
         public void PunctualityRequestGivesATurn()
         {
             telefono.Ingresar("rosa@prueba.test", "clave2");
@@ -228,7 +243,11 @@ namespace PeltaRo.Tests
             Assert.Contains("Clave cambiada correctamente", telefono.Hacer("ok", "type dxtxt_ClaveNUevaRep nueva", "tap dxbtn_CambiarClave"));
             telefono.Hacer("ok");
             Assert.Equal("nueva", new Cls_Catalogos().TA_PasajerosSel(31).vc_Password);
-            new Cls_Catalogos().TA_PasajerosUpdPassword(31, "clave3");
+
+            // Changed meanwhile on another phone: the server refuses a current password that is no longer its own.
+            new Cls_Catalogos().TA_PasajerosUpdPassword(31, "nueva", "clave3");
+            Assert.Contains("ERROR AL CAMBIAR LA CLAVE", telefono.Hacer("go DatosUsuario", "type dxtxt_ClaveActual nueva", "type dxtxt_ClaveNueva otra", "type dxtxt_ClaveNUevaRep otra", "tap dxbtn_CambiarClave"));
+            Assert.Equal("clave3", new Cls_Catalogos().TA_PasajerosSel(31).vc_Password);
         }
 
         [Fact]
@@ -259,7 +278,8 @@ namespace PeltaRo.Tests
         public void FinishedRouteMarkIsSavedFinishedOrReopened()
         {
             var marcas = new Cls_Marcas();
-            int marca = marcas.IT_MarcasIns(new Obj_Marcas { dt_FechaInicio = DateTime.Now, iFk_Ruta = 1, iFk_Chofer = 13, iFk_Bus = 1 });
+            var inicio = new DateTime(2026, 3, 2, 6, 5, 0);
+            int marca = marcas.IT_MarcasIns(new Obj_Marcas { dt_FechaInicio = inicio, iFk_Ruta = 1, iFk_Chofer = 13, iFk_Bus = 1 });
             marcas.IT_MarcasFInalizar(marca);
             telefono.Ingresar("activo@prueba.test", "clave5");
             string modificar = telefono.Hacer("go M_ListaMarcas", "pick Dxgv_MarcasLista 0", "tap Modificar");
@@ -267,6 +287,7 @@ namespace PeltaRo.Tests
             Assert.Contains("[x] Finalizada", modificar);
             Assert.Contains("Registro Actualizado Correctamente", telefono.Hacer("tap Actualizar"));
             Assert.Contains(marca + " | True | P01", telefono.Hacer("ok", "tap Cargar"));
+            Assert.Equal(inicio, marcas.IT_MarcasSelID(marca).dt_FechaInicio);
 
             Assert.Contains("Registro Actualizado Correctamente", telefono.Hacer("pick Dxgv_MarcasLista 0", "tap Modificar", "tap Dxchk_Finalizada", "tap Actualizar"));
             Assert.Contains(marca + " | False | P01", telefono.Hacer("ok", "tap Cargar"));
@@ -294,7 +315,7 @@ namespace PeltaRo.Tests
             Assert.Contains("pin Parada at 9.9, -84.1", telefono.Hacer("tap Indicar Parada", "ok"));
             Assert.Single(new Cls_Marcas().IT_MarcasParadaSel("Marcas", marca));
 
-            Assert.Contains("camera scanning, torch on", telefono.Hacer("tap Btn_Pasajero"));
+            Assert.DoesNotContain("torch on", telefono.Hacer("tap Btn_Pasajero"));
             string registrado = telefono.Hacer("scan C-1");
             Assert.Contains("[sonido reproducido]", registrado);
             Assert.Contains("Nombre: Ester Ulate", registrado);
@@ -303,7 +324,7 @@ namespace PeltaRo.Tests
             Assert.Contains("No se encuentra ningun pasajero con el código: ZZ-9", telefono.Hacer("ok", "scan ZZ-9"));
             Assert.Contains("Pasajero Registrado Correctamente", telefono.Hacer("answer Lia Mora"));
             Assert.Contains("No se encuentra ningun pasajero con el codigoQQ", telefono.Hacer("ok", "type Txt_Barcode QQ", "tap Leer"));
-            Assert.Contains("camera scanning", telefono.Hacer("ok", "tap switchLampara"));
+            Assert.Contains("camera scanning, torch on", telefono.Hacer("ok", "tap switchLampara"));
 
             string pasajeros = telefono.Hacer("back");
             Assert.Contains("0. Ester Ulate | C-1", pasajeros);

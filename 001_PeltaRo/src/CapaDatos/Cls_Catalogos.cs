@@ -44,7 +44,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Cat_Rutas", SqlCon);
@@ -68,7 +68,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Vw_Cat_Rutas", SqlCon);
@@ -90,7 +90,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Cat_GrupoRutas", SqlCon);
@@ -127,7 +127,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 // The table name Cat_LugarServico is used exactly as the database defines it.
@@ -163,7 +163,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from vw_Cat_Rutas where iFk_LugarServicio = @iFk_LugarServicio", SqlCon);
@@ -196,7 +196,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Vw_Cat_ChoferesUsuarios where vc_EmailUsuario = @vc_EmailUsuario", SqlCon);
@@ -241,7 +241,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Vw_Cat_ChoferesUsuarios where iPk_Chofer = @iPk_Chofer", SqlCon);
@@ -281,7 +281,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Vw_Cat_ChoferesUsuarios where iPk_Usuarios = @iPk_Usuarios", SqlCon);
@@ -320,7 +320,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Cat_Buses", SqlCon);
@@ -354,7 +354,7 @@ namespace PeltaRo.CapaDatos
 
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from IT_Asociados where vc_Carnet = @vc_Carnet", SqlCon);
@@ -389,7 +389,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Cat_Empresas where iPk_Empresa = @iPk_Empresa", SqlCon);
@@ -423,7 +423,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Vw_Sys_Usuarios where upper(vc_Email) = @vc_Email", SqlCon);
@@ -460,7 +460,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Vw_Sys_Usuarios where iPk_Usuario = @iPk_Usuario", SqlCon);
@@ -504,7 +504,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from Cat_EstadoServicios", SqlCon);
@@ -530,7 +530,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from TA_Pasajeros where vc_Email = @vc_Email", SqlCon);
@@ -567,7 +567,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from TA_Pasajeros where iPk_Pasajeros = @iPk_Pasajeros", SqlCon);
@@ -607,7 +607,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from TA_Pasajeros where vc_NumEmpleado = @vc_NumEmpleado", SqlCon);
@@ -643,7 +643,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from TA_Vehiculos where iFk_Chofer = @iFk_Chofer", SqlCon);
@@ -694,7 +694,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from TA_VehiculosDisponibles where iFk_Vehiculo = @iFk_Vehiculo", SqlCon);
@@ -727,7 +727,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 SqlCommand SqlComl = new SqlCommand("Select * from TA_Tarifas where iFk_Empresa = @iFk_Empresa", SqlCon);
@@ -781,7 +781,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
+                using SqlConnection SqlCon = new SqlConnection(clsDB.str_Cadena);
                 SqlCon.Open();
 
                 // The parameter name says iFk_Empresa, but it is compared with the company's
@@ -816,7 +816,7 @@ namespace PeltaRo.CapaDatos
 
             }
         }
-        public Boolean TA_PasajerosUpdPassword(int iPk_Pasajeros, string str_ClaveNueva)
+        public Boolean TA_PasajerosUpdPassword(int iPk_Pasajeros, string str_ClaveActual, string str_ClaveNueva)
         {
             try
             {
@@ -828,16 +828,15 @@ namespace PeltaRo.CapaDatos
 
                     comm.CommandType = CommandType.StoredProcedure;
                     comm.Parameters.Add("@iPk_Pasajero", SqlDbType.Int).Value = iPk_Pasajeros;
+                    comm.Parameters.Add("@vc_PasswordActual", SqlDbType.VarChar).Value = str_ClaveActual;
                     comm.Parameters.Add("@vc_Password", SqlDbType.VarChar).Value = str_ClaveNueva;
 
                     conn.Open();
-                    comm.ExecuteNonQuery();
+                    // The server changes the row only when the current password matches it.
+                    if (comm.ExecuteNonQuery() == 0) return false;
                     conn.Close();
 
                 }
-                // True only means that no exception was raised. The affected-row count from
-                // ExecuteNonQuery is ignored, so an id that matches no passenger also returns
-                // true.
                 return true;
             }
             catch (Exception ex)
@@ -846,7 +845,7 @@ namespace PeltaRo.CapaDatos
                 return false;
             }
         }
-        public Boolean Sys_UsuariosUpdPassword(int iPk_Usuario, string str_ClaveNueva)
+        public Boolean Sys_UsuariosUpdPassword(int iPk_Usuario, string str_ClaveActual, string str_ClaveNueva)
         {
             try
             {
@@ -856,14 +855,15 @@ namespace PeltaRo.CapaDatos
 
                     comm.CommandType = CommandType.StoredProcedure;
                     comm.Parameters.Add("@iPk_Usuario", SqlDbType.Int).Value = iPk_Usuario;
+                    comm.Parameters.Add("@vc_PasswordActual", SqlDbType.VarChar).Value = str_ClaveActual;
                     comm.Parameters.Add("@vc_Password", SqlDbType.VarChar).Value = str_ClaveNueva;
 
                     conn.Open();
-                    comm.ExecuteNonQuery();
+                    // As with the passenger update, a wrong current password changes no row.
+                    if (comm.ExecuteNonQuery() == 0) return false;
                     conn.Close();
 
                 }
-                // As with the passenger update, true does not prove that a user row was changed.
                 return true;
             }
             catch (Exception ex)

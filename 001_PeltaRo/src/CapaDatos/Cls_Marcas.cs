@@ -32,9 +32,7 @@ namespace PeltaRo.CapaDatos
             // list, so callers cannot tell "no trips" from "query failed".
             try
             {
-                // The connection is not in a using block; if Open or the query throws, Close is
-                // never reached and the connection is left to the finalizer.
-                System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
+                using System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
                 Conexion.Open();
                 // Newest trips come first because the rows are ordered by primary key descending.
                 System.Data.SqlClient.SqlCommand Comando = new System.Data.SqlClient.SqlCommand("Select * from vw_IT_Marcas where iFk_Chofer = @iFk_Chofer order by iPk_Marcas desc", Conexion);
@@ -73,7 +71,7 @@ namespace PeltaRo.CapaDatos
             // callers must check the key of the result to detect either case.
             try
             {
-                System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
+                using System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
                 Conexion.Open();
                 System.Data.SqlClient.SqlCommand Comando = new System.Data.SqlClient.SqlCommand("Select * from vw_IT_Marcas where iPk_Marcas = @iPk_Marcas", Conexion);
                 Comando.Parameters.Add("@iPk_Marcas", System.Data.SqlDbType.Int);
@@ -198,7 +196,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
+                using System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
                 Conexion.Open();
                 System.Data.SqlClient.SqlCommand Comando = new System.Data.SqlClient.SqlCommand("Select * from vw_IT_Marcas where iFk_Chofer = @iFk_Chofer and dt_FechaFinal is null", Conexion);
                 Comando.Parameters.Add("@iFk_Chofer", System.Data.SqlDbType.Int);
@@ -479,7 +477,7 @@ namespace PeltaRo.CapaDatos
             // it from IT_MarcasSelActiva.
             try
             {
-                System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
+                using System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
                 Conexion.Open();
 
                 System.Data.SqlClient.SqlCommand Comando = new System.Data.SqlClient.SqlCommand("Update IT_Marcas set dt_FechaFinal = @dt_FechaFinal where iPk_Marcas = @iPk_Marcas ", Conexion);
@@ -508,7 +506,7 @@ namespace PeltaRo.CapaDatos
             // key, the delete fails and false is returned.
             try
             {
-                System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
+                using System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
                 Conexion.Open();
 
                 System.Data.SqlClient.SqlCommand Comando = new System.Data.SqlClient.SqlCommand("Delete from IT_Marcas where iPk_Marcas = @iPk_Marcas ", Conexion);
@@ -535,7 +533,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
+                using System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
                 Conexion.Open();
 
                 // The parameter is named @iPk_Marcas but matches the rider row key

@@ -69,9 +69,7 @@ namespace PeltaRo.CapaDatos
             // Xamarin.Forms list; the criterion tells usp_TA_ChatsSel how to read iPk_Dato.
             try
             {
-                // As in the trip readers, the connection is not disposed if the query throws
-                // before Close.
-                System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
+                using System.Data.SqlClient.SqlConnection Conexion = new System.Data.SqlClient.SqlConnection(clsDB.str_Cadena);
                 Conexion.Open();
                 System.Data.SqlClient.SqlCommand Comando = new System.Data.SqlClient.SqlCommand("usp_TA_ChatsSel", Conexion);
                 Comando.CommandType = System.Data.CommandType.StoredProcedure;

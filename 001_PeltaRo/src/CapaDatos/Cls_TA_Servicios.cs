@@ -27,7 +27,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iFk_Chofer = @iFk_Chofer order by iPk_Servicio desc", conn);
                 cmd.Parameters.Add("@iFk_Chofer", SqlDbType.Int);
@@ -37,8 +37,6 @@ namespace PeltaRo.CapaDatos
                 // Load reads the whole result into memory before the connection is closed, so each
                 // row can be mapped after the reader is no longer usable.
                 dt.Load(r);
-                // This Close is skipped when any earlier step throws, because the connection is
-                // not inside a using block.
                 conn.Close();
                 List<Obj_TA_Servicios> objlist = new List<Obj_TA_Servicios>();
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -63,7 +61,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iFk_Chofer = @iFk_Chofer and iFk_EstadoServicio = @iFk_EstadoServicio order by iPk_Servicio desc", conn);
                 cmd.Parameters.Add("@iFk_Chofer", SqlDbType.Int);
@@ -98,7 +96,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iFk_Pasajero = @iFk_Pasajero and iFk_EstadoServicio = @iFk_EstadoServicio order by iPk_Servicio desc", conn);
                 cmd.Parameters.Add("@iFk_Pasajero", SqlDbType.Int);
@@ -133,7 +131,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iFk_Pasajero = @iFk_Pasajero and iFk_EstadoServicio in (5, 7) order by iPk_Servicio desc", conn);
                 cmd.Parameters.Add("@iFk_Pasajero", SqlDbType.Int);
@@ -165,7 +163,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iFk_Chofer = @iFk_Chofer and iFk_EstadoServicio in (5, 7) order by iPk_Servicio desc", conn);
                 cmd.Parameters.Add("@iFk_Chofer", SqlDbType.Int);
@@ -197,7 +195,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iFk_Chofer = @iFk_Chofer  order by iPk_Servicio desc", conn);
                 cmd.Parameters.Add("@iFk_Chofer", SqlDbType.Int);
@@ -229,7 +227,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Servicios where iFk_Pasajero = @iFk_Pasajero  order by iPk_Servicio desc", conn);
                 cmd.Parameters.Add("@iFk_Pasajero", SqlDbType.Int);
@@ -509,7 +507,7 @@ namespace PeltaRo.CapaDatos
         {
             try
             {
-                var conn = new SqlConnection(clsDB.str_Cadena);
+                using var conn = new SqlConnection(clsDB.str_Cadena);
                 conn.Open();
                 // Only the first matching row is used, even if the view returns several.
                 SqlCommand cmd = new SqlCommand("Select * from Vw_Ta_VehiculosDisponibles where iFk_Vehiculo = @iFk_Vehiculo", conn);

@@ -55,8 +55,8 @@ namespace PeltaRo.CapaEntidad
                 d_Longitud = decimal.Parse(dr["d_Longitud"].ToString());
                 vc_Pasajero = dr["vc_Pasajero"].ToString();
                 vc_Carnet = dr["vc_Carnet"].ToString();
-                // Minutes are not zero-padded: 7:05 becomes "7:5".
-                vc_Hora = dt_FechaRegistro.Hour.ToString() +":" + dt_FechaRegistro.Minute.ToString();
+                // Minutes are zero-padded: 7:05 stays "7:05".
+                vc_Hora = dt_FechaRegistro.Hour.ToString() +":" + dt_FechaRegistro.Minute.ToString("00");
             }
             catch (Exception)
             {

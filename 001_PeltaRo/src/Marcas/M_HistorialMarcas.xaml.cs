@@ -44,8 +44,11 @@ namespace PeltaRo.Marcas
         {
             try
             {
-                // Null when no row is selected; the grid allows one row at most.
+                // Null when no row is selected, and then no history opens; the grid allows one
+                // row at most.
                 Obj_Marcas Obj_M = (Obj_Marcas)Dxgv_MarcasLista.SelectedItem;
+                if (Obj_M == null)
+                    return;
                 M_HistorialPasajero Nuevo = new M_HistorialPasajero();
                 Nuevo.obj_M = Obj_M;
                 Navigation.PushAsync(Nuevo);

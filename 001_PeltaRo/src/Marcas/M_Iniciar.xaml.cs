@@ -41,12 +41,13 @@ namespace PeltaRo.Marcas
         {
             try
             {
+                // Cleared before the await, so the stop pins that OnAppearing adds next stay.
+                map.Pins.Clear();
                 Location location = await Geolocation.GetLastKnownLocationAsync();
 
                 // A span of 0.01 degrees is about 1.1 km of latitude, which zooms the map to
                 // street level.
                 MapSpan mapSpan = new MapSpan(new Position(location.Latitude, location.Longitude), .01, .01);
-                map.Pins.Clear();
                 map.MoveToRegion(mapSpan);
             }
             catch { }
@@ -120,7 +121,6 @@ namespace PeltaRo.Marcas
                     Address = "",
                     Type = PinType.Place
                 };
-                this.map.Pins.Add(pin);
 
                 Cls_Marcas cls = new Cls_Marcas();
                 Obj_MarcasParadas obje = new Obj_MarcasParadas();
@@ -131,10 +131,11 @@ namespace PeltaRo.Marcas
                 obje.iFk_Marcas = this.Obj_M.iPk_Marcas;
                 obje.iPk_MarcaParada = cls.IT_MarcasParadaIns(obje);
 
-                // A key greater than zero means the stop was stored, and only then does the map
-                // re-centre on it.
+                // A key greater than zero means the stop was stored, and only then is its pin
+                // shown and the map re-centred on it.
                 if (obje.iPk_MarcaParada > 0)
                 {
+                    this.map.Pins.Add(pin);
                     MapSpan mapSpan = new MapSpan(new Position(location.Latitude, location.Longitude), .01, .01);
 
                     map.MoveToRegion(mapSpan);
@@ -242,10 +243,12 @@ namespace PeltaRo.Marcas
         }
 
         /// <summary>
-        /// Every 10 s (10000 ms) the map is re-centred on the last known position.
+        /// Every 10 s (10000 ms) the map is re-centred on the last known position, on the UI
+        /// thread. The timer of an earlier appearance is disposed first.
         /// </summary>
         public void StartTimer()
         {
+            timer?.Dispose();
             timer = new Timer();
             timer.Interval = 10000;
             timer.Elapsed += TTick;
@@ -256,7 +259,7 @@ namespace PeltaRo.Marcas
         {
             try
             {
-                this.ActualizarMapa();
+                Device.BeginInvokeOnMainThread(this.ActualizarMapa);
             }
             catch(Exception) { }
         }

@@ -34,7 +34,7 @@ namespace PeltaRo.Marcas
         public M_Marcas(string strAccion, int iPk_Marca)
         {
             InitializeComponent();
-            strAccion = "Modificar";
+            this.strAccion = "Modificar";
             iPk_Marcas = iPk_Marca;
             Dxchk_Finalizada.IsVisible = true;
             Dxbtn_Actualizar.IsVisible = true;
@@ -107,7 +107,7 @@ namespace PeltaRo.Marcas
                 Cls_Catalogos cOJ = new Cls_Catalogos();
                 Obj_LugarServicio idLugarServicio = (Obj_LugarServicio)Dxcmb_LugarServicio.SelectedItem;
                 List<Obj_Rutas> listRutas = cOJ.Cat_RutasSel(idLugarServicio.iPk_LugarServicio);
-                // An empty result leaves the route list as it was instead of clearing it.
+                // An empty result empties the route list, so no route of another place is left.
                 if (listRutas.Count >= 1)
                 {
                     Dxcmb_Ruta.ItemsSource = listRutas;
@@ -115,6 +115,10 @@ namespace PeltaRo.Marcas
                     Dxcmb_Ruta.DisplayMember = "strCombo";
                     Dxcmb_Ruta.SelectedIndex = -1;
 
+                }
+                else
+                {
+                    Dxcmb_Ruta.ItemsSource = listRutas;
                 }
             }
             catch
@@ -249,7 +253,7 @@ namespace PeltaRo.Marcas
 
         /// <summary>
         /// Saves a new run from the selected route and bus. If either is not selected, reading its
-        /// key throws and the error is swallowed, so nothing is saved.
+        /// key throws and the driver is shown the error, so nothing is saved.
         /// </summary>
         private async void Dxbtn_Registro_Clicked(object sender, EventArgs e)
         {
@@ -282,8 +286,9 @@ namespace PeltaRo.Marcas
                     Navigation.PopAsync();
                 }
             }
-            catch 
+            catch (Exception ex)
             {
+                await DisplayAlert("Registro de Marca", ex.Message, "OK");
             }
         }
 
@@ -303,7 +308,7 @@ namespace PeltaRo.Marcas
                 objBus = (Obj_Buses)Dxcmb_Buses.SelectedItem;
 
                 //CARGAR DATOS
-                objMarcas.dt_FechaInicio = DateTime.Now;                
+                objMarcas.dt_FechaInicio = Dxdt_Fecha.Date.Value;
                 objMarcas.iFk_Chofer = App.usuarioChofer.iPk_Chofer;
                 objMarcas.iFk_Ruta = objRuta.iPk_Ruta;
                 objMarcas.iFk_Bus = objBus.iPk_Buses;
@@ -320,8 +325,9 @@ namespace PeltaRo.Marcas
                     Navigation.PopAsync();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("Actualizar de Marca", ex.Message, "OK");
             }
         }
     }

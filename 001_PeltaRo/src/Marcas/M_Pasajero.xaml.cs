@@ -27,10 +27,9 @@ namespace PeltaRo.Marcas
         public MobileBarcodeScanner mobile = new MobileBarcodeScanner();
 
         /// <summary>
-        /// Starts true, which turns the torch on at the first appearance even though the switch
-        /// shows off.
+        /// Follows the switch; each appearance reads it again.
         /// </summary>
-        bool _activaLampara = true;
+        bool _activaLampara = false;
 
         public M_Pasajero()
         {
@@ -60,6 +59,7 @@ namespace PeltaRo.Marcas
             // comes back into view and the list can hold it more than once.
             _scanView.Options.PossibleFormats.Add(BarcodeFormat.ITF);
 
+            _activaLampara = switchLampara.IsToggled;
             EncenderApagarLampara();
 
         }
@@ -71,8 +71,7 @@ namespace PeltaRo.Marcas
         {
             base.OnDisappearing();
 
-            // The flag stays false after the page reappears, so the torch is off until the switch
-            // is toggled again.
+            // OnAppearing sets the flag from the switch again, so the torch comes back with it.
             _activaLampara = false;
 
             EncenderApagarLampara();
@@ -207,10 +206,13 @@ namespace PeltaRo.Marcas
         /// Only registers when a rider has been looked up (iPk_Asociado &gt; 0). A rider already
         /// marked for iPk_Marcas is rejected and not inserted a second time. Either way the name,
         /// the code box and iPk_Asociado are cleared afterwards, so the next scan starts from
-        /// nothing. Any exception is swallowed.
+        /// nothing. An exception is shown to the driver.
         /// </summary>
         private async void RegistrarPasajero()
         {
+            // The rider of this registration, kept apart from a scan that comes while it awaits.
+            int iPk_Asociado = this.iPk_Asociado;
+            PeltaRo.CapaEntidad.Obj_Asociados obj_A = this.obj_A;
             try
             {
                 if (iPk_Asociado > 0)
@@ -224,7 +226,7 @@ namespace PeltaRo.Marcas
 
                         Lb_Nombre.Text = "";
                         Txt_Barcode.Text = "";
-                        iPk_Asociado = 0;
+                        this.iPk_Asociado = 0;
 
 
                     }
@@ -263,8 +265,7 @@ namespace PeltaRo.Marcas
                         obj_MA.dt_FechaRegistro = System.DateTime.Now;
                         obj_MA.iFk_Asociados = iPk_Asociado;
                         obj_MA.iFk_Marcas = iPk_Marcas;
-                        // obj_A is the rider set by the most recent successful lookup. The check
-                        // on iPk_Asociado > 0 ties it to this registration.
+                        // obj_A is the rider of the lookup that started this registration.
                         obj_MA.vc_NombreAsociado = obj_A.vc_Asociado;
                         obj_MA.vc_CarnetAsociado = obj_A.vc_Carnet;
 
@@ -273,7 +274,7 @@ namespace PeltaRo.Marcas
                         // A key of zero or less from the insert counts as a failed registration.
                         if (obj_MA.iPk_MarcaAsociado > 0)
                         {
-                            await DisplayAlert("Registro Pasajero", "Nombre: " + Lb_Nombre.Text + " Empresa: " + Lb_Empresa.Text + " Pasajero Registrado Correctamente", "OK");
+                            await DisplayAlert("Registro Pasajero", "Nombre: " + obj_A.vc_Asociado + " Empresa: " + Lb_Empresa.Text + " Pasajero Registrado Correctamente", "OK");
                         }
                         else
                         {
@@ -285,7 +286,7 @@ namespace PeltaRo.Marcas
 
                     Lb_Nombre.Text = "";
                     Txt_Barcode.Text = "";
-                    iPk_Asociado = 0;
+                    this.iPk_Asociado = 0;
 
                 }
                 else
@@ -293,8 +294,9 @@ namespace PeltaRo.Marcas
                     await DisplayAlert("Registro Pasajeros", "PASAJERO YA SE ENCUENTRA REGISTRADO", "OK");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("ERROR Registro Pasajero", ex.Message, "OK");
             }
         }
 

@@ -56,10 +56,8 @@ namespace PeltaRo.Marcas
 
             if(activaLampara == true)
             {
-                Device.BeginInvokeOnMainThread(() =>
-                {
-                    escaneoPagina.ToggleTorch();
-                });
+                // The scanner's camera runs once its page has appeared, and only then takes the torch.
+                escaneoPagina.Appearing += (s, e) => escaneoPagina.ToggleTorch();
                 
                 // Setting IsToggled raises Toggled, so switchLampara_Toggled also runs and turns
                 // the Essentials flashlight off.

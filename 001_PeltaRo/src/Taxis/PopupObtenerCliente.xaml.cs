@@ -77,7 +77,9 @@ namespace PeltaRo.Taxis
             }
             catch (Exception)
             {
-
+                // The caller is answered on a failed lookup too, so it does not wait forever.
+                taskCompletionSource.TrySetResult("No Encontrado");
+                _ = PopupNavigation.Instance.PopAllAsync(true);
             }
         }
 

@@ -34,6 +34,12 @@ namespace PeltaRo.Taxis {
             ObtenerServicioActivo();
         }
 
+        protected override void OnDisappearing() {
+            base.OnDisappearing();
+            // OnAppearing starts the refresh again.
+            _timerchat?.Stop();
+        }
+
         public void ObtenerServicioActivo() {
             try {
                 Cls_TA_Servicios controlCls_TA_Servicios = new Cls_TA_Servicios();
@@ -121,13 +127,15 @@ namespace PeltaRo.Taxis {
                 }
                 ObjChat.vc_Mensaje = txt_Mensaje.Text;
                 ObjChat.iFk_Servicio = lstObjSer[0].iPk_Servicio;
-                controlCls_TA_Chats.EnviarMensaje(ObjChat);
+                if (!controlCls_TA_Chats.EnviarMensaje(ObjChat))
+                    throw new Exception("ERROR al Enviar el Mensaje");
                 // Reloads right after sending so the new message appears without waiting for the
                 // next tick.
                 Messages = controlCls_TA_Chats.TA_ChatsSel("ID Servicio", lstObjSer[0].iPk_Servicio);
                 lv_Chats.ItemsSource = Messages;
                 txt_Mensaje.Text = "";
             } catch (Exception d) {
+                DisplayAlert("CHAT SERVICIO ACTIVO", d.Message, "Aceptar");
             }
         }
     }

@@ -66,14 +66,20 @@ namespace PeltaRo.Taxis
             }
             catch (Exception)
             {
-                // Rethrown so OnAppearing can redirect; the button handler that calls this method
-                // has no catch.
+                // Rethrown so OnAppearing and the reload button can redirect.
                 throw;
             }
         }
-        private void Dxbtn_Cargar_Clicked(object sender, EventArgs e)
+        private async void Dxbtn_Cargar_Clicked(object sender, EventArgs e)
         {
-            Cargar();
+            try
+            {
+                Cargar();
+            }
+            catch (Exception)
+            {
+                await Shell.Current.GoToAsync("//AboutPage");
+            }
         }
         private void Dxbtn_Realizar_Clicked(object sender, EventArgs e)
         {
@@ -89,8 +95,8 @@ namespace PeltaRo.Taxis
                 {
                     // State 7 marks the ride as accepted; the list is reloaded afterwards so it
                     // leaves the pending list.
-                    clsS.TA_ServiciosUpdEstadoAPP(objS.iPk_Servicio, 7);
-                    DisplayAlert("Listado Servicios Activos", "Servicio Aceptado Correctamente", "OK");
+                    bool resp = clsS.TA_ServiciosUpdEstadoAPP(objS.iPk_Servicio, 7);
+                    DisplayAlert("Listado Servicios Activos", resp ? "Servicio Aceptado Correctamente" : "Error al Aceptar el Servicio", "OK");
                     Cargar();
                 }
                 else
@@ -128,8 +134,8 @@ namespace PeltaRo.Taxis
                 if (objS.iPk_Servicio > 0)
                 {
                     // State 6 marks the ride as rejected, and only after the driver has confirmed.
-                    clsS.TA_ServiciosUpdEstadoAPP(objS.iPk_Servicio, 6);
-                    await DisplayAlert("Listado Servicios Activos", "Servicio Rechazado Correctamente", "OK");
+                    bool resp = clsS.TA_ServiciosUpdEstadoAPP(objS.iPk_Servicio, 6);
+                    await DisplayAlert("Listado Servicios Activos", resp ? "Servicio Rechazado Correctamente" : "Error al Rechazar el Servicio", "OK");
                     Cargar();
                 }
                 else

@@ -83,7 +83,7 @@ namespace PeltaRo.Taxis
                 if (dr.TA_ServiciosUpdMontosAPP(App.ultimoServicio.iPk_Servicio, App.ultimoServicio.i_MontoTotal, App.ultimoServicio.d_Distancia, App.ultimoServicio.dt_FechaHoraFinal))
                 {
                     // The local active trip is cleared only after the update reports success.
-                    // Otherwise nothing local changes and no message is shown.
+                    // Otherwise nothing local changes and the driver is told.
                     Cls_TA_ParametrosSQLite parametrosSQLite = new Cls_TA_ParametrosSQLite(App.BD.DatabasePath);
                     Obj_TA_ParametrosSQLite activo = new Obj_TA_ParametrosSQLite();
                     activo.d_Distancia = 0;
@@ -96,9 +96,14 @@ namespace PeltaRo.Taxis
                     await DisplayAlert("FINALIZADO VIAJE", "Viaje Actualizado Correctamente", "OK");
                     Navigation.PopToRootAsync();
                 }
+                else
+                {
+                    await DisplayAlert("FINALIZADO VIAJE", "ERROR al Actualizar el Viaje", "OK");
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("FINALIZADO VIAJE", ex.Message, "OK");
             }
         }
 

@@ -86,6 +86,7 @@ namespace PeltaRo.Taxis
         {
             try
             {
+                btn_Registrar.IsEnabled = true;
                 // A latitude of exactly zero is read as no saved location.
                 if (App.usuarioCliente.d_Latitud == 0)
                 {
@@ -105,8 +106,8 @@ namespace PeltaRo.Taxis
                     }
                     else
                     {
-                        // Without a saved location the request button stays disabled; Limpiar runs
-                        // this check again.
+                        // Without a saved location the request button is disabled until Limpiar
+                        // runs this check again and the location is saved.
                         btn_Registrar.IsEnabled = false;
                     }
                 }
@@ -173,12 +174,9 @@ namespace PeltaRo.Taxis
                     btn_Llegada.BackgroundColor = Color.Crimson;
                 }
             }        
-            catch (Exception)
+            catch (Exception ex)
             {
-               
-                // Rethrowing from an async void handler sends the exception to the synchronization
-                // context instead of to a caller.
-                throw;
+                await DisplayAlert("Alerta", ex.Message, "Aceptar");
             }
         }
         async void IndicarOrigen()

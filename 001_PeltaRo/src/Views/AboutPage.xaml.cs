@@ -13,7 +13,7 @@ namespace PeltaRo.Views
     {
         public AboutPage()
         {       
-            // This runs before InitializeComponent and is not awaited. With no signed-in driver,
+            // This runs before InitializeComponent and is not awaited. With no signed-in user,
             // it starts navigation to the login route while the page is still being built.
             MensajeCuentaCertificdo();
 
@@ -190,7 +190,7 @@ namespace PeltaRo.Views
         async void MensajeCuentaCertificdo()
         {
 
-            if(App.usuarioChofer == null)
+            if(App.usuarioChofer == null && App.usuarioCliente == null)
             {
                 await Shell.Current.GoToAsync("//LoginPage");
 

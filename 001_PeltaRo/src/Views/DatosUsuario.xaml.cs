@@ -32,14 +32,14 @@ namespace PeltaRo.Views
                         return;
                     }
 
-                    if (dxtxt_ClaveNueva.Text != dxtxt_ClaveNUevaRep.Text)
+                    if (string.IsNullOrEmpty(dxtxt_ClaveNueva.Text) || dxtxt_ClaveNueva.Text != dxtxt_ClaveNUevaRep.Text)
                     {
                         await DisplayAlert("Error Cambio Clave de Acceso", "ERROR. La clave nueva diferente a la de repetir clave nueva", "Aceptar");
                         return;
                     }
 
                     Cls_Catalogos cat = new Cls_Catalogos();
-                    resp = cat.Sys_UsuariosUpdPassword(App.usuarioChofer.iPk_Usuario, dxtxt_ClaveNueva.Text);
+                    resp = cat.Sys_UsuariosUpdPassword(App.usuarioChofer.iPk_Usuario, dxtxt_ClaveActual.Text, dxtxt_ClaveNueva.Text);
                 }
                 else
                 {
@@ -49,14 +49,14 @@ namespace PeltaRo.Views
                         return;
                     }
 
-                    if (dxtxt_ClaveNueva.Text != dxtxt_ClaveNUevaRep.Text)
+                    if (string.IsNullOrEmpty(dxtxt_ClaveNueva.Text) || dxtxt_ClaveNueva.Text != dxtxt_ClaveNUevaRep.Text)
                     {
                         await DisplayAlert("Error Cambio Clave de Acceso", "ERROR. La clave nueva diferente a la de repetir clave nueva", "Aceptar");
                         return;
                     }
 
                     Cls_Catalogos cat = new Cls_Catalogos();
-                    resp = cat.TA_PasajerosUpdPassword(App.usuarioCliente.iPK_Pasajeros, dxtxt_ClaveNueva.Text);
+                    resp = cat.TA_PasajerosUpdPassword(App.usuarioCliente.iPK_Pasajeros, dxtxt_ClaveActual.Text, dxtxt_ClaveNueva.Text);
                 }
 
 
