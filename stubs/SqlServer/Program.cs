@@ -1,5 +1,5 @@
 // Stand-in for the app's central SQL Server (see TdsServer). Usage:
-//   SqlServer --port 14330 --db FILE --schema 001_PeltaRo/db [--data FILE.sql]
+//   SqlServer --port 14330 --db FILE --schema PeltaRo/db [--data FILE.sql]
 // The data file is run once at start, after the schema.
 using System;
 using System.Threading;
@@ -10,7 +10,7 @@ string Argument(string name, string fallback) {
     return index >= 0 && index + 1 < args.Length ? args[index + 1] : fallback;
 }
 
-using var database = new Database(Argument("--db", "peltaro.db"), Argument("--schema", "001_PeltaRo/db"));
+using var database = new Database(Argument("--db", "peltaro.db"), Argument("--schema", "PeltaRo/db"));
 string data = Argument("--data", null);
 if(data != null)
     database.Load(data);

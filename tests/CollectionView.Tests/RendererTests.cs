@@ -10,8 +10,8 @@ using Xunit;
 
 namespace CollectionView.Tests {
     /// <summary>
-    /// DXCollectionView as the platform shows it: through its exported renderer (004), which drives
-    /// the native list of the binding (002).
+    /// DXCollectionView as the platform shows it: through its exported renderer, which drives the
+    /// native list of the binding.
     /// </summary>
     public class RendererTests {
         readonly DXCollectionView view;

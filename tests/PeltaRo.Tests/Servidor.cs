@@ -6,7 +6,7 @@ namespace PeltaRo.Tests
 {
     /// <summary>
     /// The SQL Server stand-in on a free loopback port, over a new database with the schema of
-    /// 001_PeltaRo/db and the tests' data; Cls_Conexion reaches it through PELTARO_SQLSERVER.
+    /// PeltaRo/db and the tests' data; Cls_Conexion reaches it through PELTARO_SQLSERVER.
     /// </summary>
     public sealed class Servidor : IDisposable
     {
@@ -22,7 +22,7 @@ namespace PeltaRo.Tests
             get
             {
                 string root = AppContext.BaseDirectory;
-                while (!Directory.Exists(Path.Combine(root, "001_PeltaRo", "db")))
+                while (!Directory.Exists(Path.Combine(root, "PeltaRo", "db")))
                     root = Path.GetDirectoryName(root);
                 return root;
             }
@@ -30,7 +30,7 @@ namespace PeltaRo.Tests
 
         public Servidor()
         {
-            database = new Database(file, Path.Combine(Raiz, "001_PeltaRo", "db"));
+            database = new Database(file, Path.Combine(Raiz, "PeltaRo", "db"));
             database.Load(Path.Combine(AppContext.BaseDirectory, "datos-prueba.sql"));
             server = new TdsServer(database, 0);
             Usar();
