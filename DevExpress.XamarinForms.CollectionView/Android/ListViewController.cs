@@ -17,7 +17,7 @@ namespace DevExpress.XamarinForms.CollectionView.Android {
         }
 
         protected override DXListViewNative CreateNativeElement() {
-            return new DXListViewNative(context) { };
+            return new DXListViewNative(context);
         }
         protected override void Initialize() {
             base.Initialize();

@@ -48,7 +48,6 @@ namespace PeltaRo
             notificationManager = DependencyService.Get<INotificationManager>();
             notificationManager.NotificationReceived += (sender, eventArgs) =>
             {
-                var evtData = (NotificationEventArgs)eventArgs;
             };
 
             // Subscribing can fail on devices without the sensor. The app starts without it.

@@ -33,7 +33,7 @@ namespace PeltaRo.Marcas
                 Cls_Marcas marcas = new Cls_Marcas();
                 List<Obj_Marcas> obj_M = marcas.IT_MarcasSel(App.usuarioChofer.iPk_Chofer);
                 // Columns bind by FieldName, so Obj_Marcas property names must match the XAML.
-                Dxgv_MarcasLista.ItemsSource = (obj_M);
+                Dxgv_MarcasLista.ItemsSource = obj_M;
             }
             catch 
             {

@@ -249,8 +249,8 @@ namespace PeltaRo.Marcas
                             }
                             else
                             {
-                                obj_MA.d_Latitud = (decimal)0;
-                                obj_MA.d_Longitud = (decimal)0;
+                                obj_MA.d_Latitud = 0;
+                                obj_MA.d_Longitud = 0;
                             }
 
 
@@ -311,9 +311,8 @@ namespace PeltaRo.Marcas
 
                 }
             }
-            catch (Exception ep)
+            catch (Exception)
             {
-                _ = ep.Message;
             }
 
 
@@ -587,8 +586,8 @@ namespace PeltaRo.Marcas
                     }
                     else
                     {
-                        obj_MA.d_Latitud = (decimal)0;
-                        obj_MA.d_Longitud = (decimal)0;
+                        obj_MA.d_Latitud = 0;
+                        obj_MA.d_Longitud = 0;
                     }
 
                 }

@@ -93,9 +93,9 @@ namespace PeltaRo.Taxis
 
                 if (objS.iPk_Servicio > 0)
                 {
-                    // State 7 marks the ride as accepted; the list is reloaded afterwards so it
-                    // leaves the pending list.
-                    bool resp = clsS.TA_ServiciosUpdEstadoAPP(objS.iPk_Servicio, 7);
+                    // The ride is marked as accepted; the list is reloaded afterwards so it leaves
+                    // the pending list.
+                    bool resp = clsS.TA_ServiciosUpdEstadoAPP(objS.iPk_Servicio, TA_ServicioActivo.iEstadoAceptado);
                     DisplayAlert("Listado Servicios Activos", resp ? "Servicio Aceptado Correctamente" : "Error al Aceptar el Servicio", "OK");
                     Cargar();
                 }
