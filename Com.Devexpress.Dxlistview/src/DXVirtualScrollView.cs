@@ -146,7 +146,7 @@ namespace Com.Devexpress.Dxlistview {
 				const string __id = "setLayout.(Lcom/devexpress/dxlistview/layouts/ComplexItemsLayout;)V";
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-					__args [0] = new JniArgumentValue (value == null ? IntPtr.Zero : ((global::Com.Devexpress.Dxlistview.Layouts.ComplexItemsLayout)value).Handle);
+					__args [0] = new JniArgumentValue (value == null ? IntPtr.Zero : value.Handle);
 					_members.InstanceMethods.InvokeNonvirtualVoidMethod (__id, this, __args);
 				} finally {
 					global::System.GC.KeepAlive (value);
